@@ -1,0 +1,22 @@
+using Billiards_Manage_Software.UserControlBilliards.ManagerChilds.ChildManagerBonusError;
+using System.Windows;
+using System.Windows.Controls;
+using Billiards_Manage_Software.Model.Entities;
+using Billiards_Manage_Software.Model;
+
+namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
+{
+    /// <summary>
+    /// Interaction logic for AddErrorBonusUC.xaml
+    /// </summary>
+    public partial class AddErrorBonusUC : UserControl
+    {
+        public AddErrorBonusUC()
+        {
+            // Loads the layout from AddErrorBonusUC.xaml. Setup that touches its elements has to
+            // follow this call, not precede it.
+            InitializeComponent();
+        }
+
+    }
+}

@@ -1,0 +1,19 @@
+using Billiards_Manage_Software.Model.Entities;
+using System.Net.NetworkInformation;
+using System.Windows;
+using System.Windows.Controls;
+namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
+{
+    /// <summary>
+    /// Interaction logic for AddUserUC.xaml
+    /// </summary>
+    public partial class AddUserUC : UserControl
+    {
+        public AddUserUC()
+        {
+            // Creates the Password box. Its Password value is not bindable in WPF, so it must be
+            // read from code.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Billiards_Manage_Software.Model.Entities;
+using MaterialDesignThemes.Wpf;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards.MenuChilds
+{
+    /// <summary>
+    /// Interaction logic for AddProductCategoryUC.xaml
+    /// </summary>
+    public partial class AddProductCategoryUC : UserControl
+    {
+        public AddProductCategoryUC()
+        {
+            // Loads the layout whose root element is named AddUnitUserControl. Named elements only
+            // exist after this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,20 @@
+using Billiards_Manage_Software.Model.Entities;
+using System.Net.NetworkInformation;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards.MenuChilds
+{
+    /// <summary>
+    /// Interaction logic for AddProductUC.xaml
+    /// </summary>
+    public partial class AddProductUC : UserControl
+    {
+        public AddProductUC()
+        {
+            // Assigns LocaleCombo, Category and Search_Key. Any code that reads or fills them must
+            // come after this line.
+            InitializeComponent();
+        }
+    }
+}

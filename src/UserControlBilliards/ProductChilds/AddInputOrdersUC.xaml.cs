@@ -1,0 +1,22 @@
+using Billiards_Manage_Software.Model.Entities;
+
+using System.Net.NetworkInformation;
+using System.Windows;
+using System.Windows.Controls;
+using Microsoft.Win32;
+
+namespace Billiards_Manage_Software.UserControlBilliards.ProductChilds
+{
+    /// <summary>
+    /// Interaction logic for AddInputOrdersUC.xaml
+    /// </summary>
+    public partial class AddInputOrdersUC : UserControl
+    {
+        public AddInputOrdersUC()
+        {
+            // Builds the layout and assigns LocaleCombo. Any code that fills or reads the combo
+            // box belongs after this call.
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Billiards_Manage_Software.Model;
+using Billiards_Manage_Software.Model.Entities;
+using Billiards_Manage_Software.UserControlBilliards.SettingChilds.SettingTypeTableChild;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards.SettingChilds
+{
+    /// <summary>
+    /// Interaction logic for TypeTableUC.xaml
+    /// </summary>
+    public partial class TypeTableUC : UserControl
+    {
+        public TypeTableUC()
+        {
+            // Loads the layout from TypeTableUC.xaml. Code added to this constructor must run
+            // after this call, or it sees an unbuilt tree.
+            InitializeComponent();
+        }
+    }
+}

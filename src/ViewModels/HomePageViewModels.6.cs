@@ -1,0 +1,338 @@
+using System;
+using System.Collections.ObjectModel;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+using System.Windows.Media.Animation;
+using System.Windows.Threading;
+using MaterialDesignColors;
+using MaterialDesignThemes.Wpf;
+using Billiards_Manage_Software.Converter;
+using Billiards_Manage_Software.Models;
+using System.Windows.Media.Effects;
+using Billiards_Manage_Software.Views;
+using System.Printing;
+using System.Windows.Xps;
+using System.Windows.Controls.Primitives;
+using System.Windows.Documents;
+
+namespace Billiards_Manage_Software.ViewModels
+{
+    public class HomePageViewModels : BaseViewModels
+    {
+
+        #region DoubleClickTableCommand
+        /// <summary>
+        /// Opens a new game order for a table with no active order, or resumes timing for a table
+        /// that already has exactly one active order. Nothing happens when Table_Name is null or
+        /// when more than one active order exists.
+        /// </summary>
+        public void Start_DoubleClick_Table(int Id_Table)
+        {
+            if (Table_Name != null)
+            {
+                var Check_Order_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table).Where(c => c.Status == true).OrderBy(c => c.Id).ToList();
+                if (Check_Order_Game.Count == 0)
+                {
+                    var Checking_Id = Cus_Table_Model.Where(c => c.Id == Id_Table).FirstOrDefault();
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id_Table_Type == Checking_Id.Id_Table_Type);
+                    var P = new Game_Orders
+                    {
+                        Id_Table = Checking_Id.Id,
+                        Price_Game = Checking_Id.Table_Game_Money,
+                        Name_Game = Checking_Id.Table_Type_Name,
+                    };
+                    P.Started = DateTime.Now;
+                    P.Ended = null;
+                    P.Status = true;
+                    DataProvider.Ins.Data.Game_Orders.Add(P);
+                    DataProvider.Ins.Data.SaveChanges();
+                    // Re-reads the active order for this table after saving so the timer gets the
+                    // stored row, including the key the database assigned.
+                    var ID_Bill_GameOrders = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table && c.Status == true).FirstOrDefault();
+                    Timer_Table_Col(ID_Bill_GameOrders, Check_Price_Table);
+                }
+                else if (Check_Order_Game.Count == 1)
+                {
+                    int Counter = 0;
+                    string Check_Time;
+                    var Check_Table_Start = Check_Order_Game.FirstOrDefault(c => c.Id_Table == Id_Table);
+                    var Check_Table_Right_Time = Cus_Table_Model.FirstOrDefault(c => c.Id == Check_Table_Start.Id_Table);
+
+                    // Minutes elapsed since the order started, rounded to the nearest minute; the
+                    // resumed timer counts on from this value. Example: started 95.6 minutes ago
+                    // gives 96, shown as 01:36.
+                    Counter = Convert.ToInt32((DateTime.Now - Check_Table_Start.Started).Value.TotalMinutes);
+                    var alone = TimeSpan.FromMinutes(Counter);
+                    Check_Time = alone.ToString(@"hh\:mm");
+                    Check_Table_Right_Time.Table_Timer = Check_Time;
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id_Table_Type == Check_Table_Right_Time.Id_Table_Type);
+                    var Price_Unit = Check_Table_Right_Time.Table_Price;
+                    Timer_Table_ColCounter(Counter, null, EventArgs.Empty, Price_Unit, Check_Price_Table, Table_Name, Check_Table_Start, Check_Table_Right_Time);
+                }
+            }
+        }
+        #endregion
+
+        #region Counter Method
+        /// <summary>
+        /// Starts a one-second DispatcherTimer for a new order. Each tick counts as one minute of
+        /// play: the display advances by a minute, the charge is recomputed and the order is saved.
+        /// The timer is never stopped here, so it keeps firing for as long as the application runs.
+        /// </summary>
+        void Timer_Table_Col(Game_Orders _Check_Game_Order, Table Check_Price_Table)
+        {
+
+            DispatcherTimer _t = new DispatcherTimer();
+            _t.Interval = new TimeSpan(0, 0, 1);
+            int Counter = 0, Price_Unit = Check_Price_Table.Game_Price, Unit_Calculator = default(int);
+            var Table_Item = Cus_Table_Model.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
+
+            _t.Tick += new EventHandler(Timer_Tick);
+            _t.Start();
+            void Timer_Tick(object sender, EventArgs e)
+            {
+
+                Counter++;
+                var Computer_Time = TimeSpan.FromMinutes(Counter);
+                Table_Item.Table_Timer = Computer_Time.ToString(@"hh\:mm");
+                // Time-of-day price windows are re-read on every tick, so edits to them take
+                // effect on the next tick.
+                var Check_Price_Detail = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Check_Price_Table.Id_Table_Type));
+
+                if (Check_Price_Detail.Count != 0)
+                {
+                    foreach (var item in Check_Price_Detail)
+                    {
+                        var Time_Ten = item.Start_Time.TimeOfDay;
+                        var Time_Eleven = item.End_Time.TimeOfDay;
+                        var Type_Time_Start_End = Time_Eleven - Time_Ten;
+                        var Type_Time_Start_End_Hours_Total = Type_Time_Start_End.TotalHours;
+                        double Second_Day_Count_Time = 0;
+                        // A window whose end is at or before its start runs past midnight.
+                        // Example: 22:00 to 02:00 gives -1200 minutes, so the shift is 1200 + 720
+                        // = 1920 minutes.
+                        if (Type_Time_Start_End_Hours_Total <= 0.00)
+                        {
+                            var Check_Time_IsValid = Time_Eleven - Time_Ten;
+                            Second_Day_Count_Time = Math.Abs(Check_Time_IsValid.TotalMinutes) + 720;
+
+                        }
+
+                        // Moves the end of a past-midnight window into the next day and then adds
+                        // the same shift, so the current time shifted below can still fall between
+                        // start and end.
+                        if (Time_Eleven < Time_Ten)
+                        {
+
+                            var Add_Time_Plus_Add_Day = Time_Eleven.Add(new TimeSpan(24, 0, 0));
+                            Time_Eleven = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                        }
+                        var Check_Current_IsValid = DateTime.Now.TimeOfDay;
+                        if (Check_Current_IsValid.Hours >= 0)
+                        {
+                            // Times after midnight but before the window's original end get the
+                            // same shift added, so they stay inside the widened window.
+                            if (Check_Current_IsValid <= item.End_Time.TimeOfDay)
+                            {
+                                Check_Current_IsValid = Check_Current_IsValid.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                            }
+                        }
+
+                        // Every window is tested in turn and each one overwrites Table_Game_Money,
+                        // so the result comes from the last window in the list.
+                        if (Check_Current_IsValid >= Time_Ten && Check_Current_IsValid <= Time_Eleven)
+                        {
+
+                            if (item.Price < 0)
+                            {
+                                // A Price from -100 to -1 is a percentage discount. Example: Price
+                                // -20 with Table_Price 50000 adds (80/100)*50000 = 40000 to the
+                                // accumulated charge. The int cast drops any fraction.
+                                if (item.Price < 0 && item.Price >= -100)
+                                {
+
+
+                                    var Text_Item = 100 - Math.Abs(item.Price);
+
+                                    var Text_Convert_To_Money = ((double)(Text_Item / 100f));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                }
+                                else
+                                {
+                                    // A Price below -100 is a flat amount taken off Table_Price.
+                                    var Text_Price_Economy = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+
+                                }
+                            }
+                            else if (item.Price > 0 && item.Price <= 100)
+                            {
+                                var Text_Item = 100 + Math.Abs(item.Price);
+
+                                var Text_Convert_To_Money = ((double)(Text_Item / 100f));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+
+                            }
+                            else
+                            {
+                                // A Price above 100 is a flat amount added to Table_Price. A Price
+                                // of exactly 0 also reaches this branch and adds Table_Price
+                                // unchanged.
+                                var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                            }
+                        }
+                        else
+                        {
+                            // Outside the window the normal Table_Price is added for this minute.
+                            Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
+                        }
+
+                    }
+                }
+                else
+                {
+                    // With no windows the charge is the total Game_Price times the minute count,
+                    // not a running sum. Example: 500 per minute at minute 12 gives 6000.
+                    Table_Item.Table_Game_Money = Price_Unit * Counter;
+                }
+
+
+                // Writing the charge back to the order makes the next tick add to it, and saving
+                // on every tick stores charges as they accrue.
+                _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
+                _Check_Game_Order.Count_Minutes = _Check_Game_Order.Count_Minutes + 1;
+                DataProvider.Ins.Data.SaveChanges();
+
+            }
+
+        }
+        /// <summary>
+        /// Resumes timing for an order that is already open. Counter starts at the minutes already
+        /// elapsed. Price_Unit is the table's Table_Price here, while a new order uses Game_Price,
+        /// so the no-window branch can multiply a different rate. Table_Name_Copy, sender and e are
+        /// not read.
+        /// </summary>
+        void Timer_Table_ColCounter(int Counter, object sender, EventArgs e, int Price_Unit, Table Check_Price_Table, string Table_Name_Copy, Game_Orders Check_Table_Start, Cus_Table_Home Table_Item)
+        {
+            DispatcherTimer _t = new DispatcherTimer();
+            _t.Interval = new TimeSpan(0, 0, 1);
+            var _Check_Game_Order = Check_Table_Start;
+
+            void Timer_Tick(object Tick_Sender, EventArgs Tick_Args)
+            {
+                Counter++;
+                var alone = TimeSpan.FromMinutes(Counter);
+                Table_Item.Table_Timer = alone.ToString(@"hh\:mm");
+                var Check_Price_Detail = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Check_Price_Table.Id_Table_Type));
+                if (Check_Price_Detail.Count != 0)
+                {
+                    foreach (var item in Check_Price_Detail)
+                    {
+                        var Time_Ten = item.Start_Time.TimeOfDay;
+                        var Time_Eleven = item.End_Time.TimeOfDay;
+                        var Type_Time_Start_End = Time_Eleven - Time_Ten;
+                        var Type_Time_Start_End_Hours_Total = Type_Time_Start_End.TotalHours;
+                        double Second_Day_Count_Time = 0;
+                        if (Type_Time_Start_End_Hours_Total <= 0.00)
+                        {
+                            var Check_Time_IsValid = Time_Eleven - Time_Ten;
+                            Second_Day_Count_Time = Math.Abs(Check_Time_IsValid.TotalMinutes) + 720;
+
+                        }
+
+                        if (Time_Eleven < Time_Ten)
+                        {
+
+                            var Add_Time_Plus_Add_Day = Time_Eleven.Add(new TimeSpan(24, 0, 0));
+                            Time_Eleven = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                        }
+                        var Check_Current_IsValid = DateTime.Now.TimeOfDay;
+                        if (Check_Current_IsValid.Hours >= 0)
+                        {
+                            if (Check_Current_IsValid <= item.End_Time.TimeOfDay)
+                            {
+                                Check_Current_IsValid = Check_Current_IsValid.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                            }
+                        }
+                        if (Check_Current_IsValid >= Time_Ten && Check_Current_IsValid <= Time_Eleven)
+                        {
+                            if (item.Price < 0)
+                            {
+                                if (item.Price < 0 && item.Price >= -100)
+                                {
+
+                                    var Text_Item = 100 - Math.Abs(item.Price);
+
+                                    var Text_Convert_To_Money = ((double)(Text_Item / 100f));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                }
+                                else
+                                {
+                                    var Text_Price_Economy = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+
+                                }
+                            }
+                            else if (item.Price > 0 && item.Price <= 100)
+                            {
+                                var Text_Item = 100 + Math.Abs(item.Price);
+
+                                var Text_Convert_To_Money = ((double)(Text_Item / 100f));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+
+                            }
+                            else
+                            {
+                                var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                            }
+                        }
+                        else
+                        {
+                            Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
+                        }
+                    }
+                }
+                else
+                {
+                    Table_Item.Table_Game_Money = Price_Unit * Counter;
+                }
+                // Count_Minutes goes up by one per tick from its stored value and is separate from
+                // Counter, which was rebuilt from the start time.
+                _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
+                _Check_Game_Order.Count_Minutes = _Check_Game_Order.Count_Minutes + 1;
+                DataProvider.Ins.Data.SaveChanges();
+            }
+            _t.Tick += new EventHandler(Timer_Tick);
+            _t.Start();
+        }
+        #endregion
+
+        #region RightClick_DoubleEvent
+        bool Check_Name(string Display_Name, WrapPanel Check_Border)
+        {
+            return false;
+        }
+        #endregion
+
+
+        #region Out_Order
+        /// <summary>
+        /// Reloads every recorded outgoing order and totals Product_Price into Total_Money_Out_Put.
+        /// An empty table gives a total of 0.
+        /// </summary>
+        void Check_Money_Out()
+        {
+
+            MoneyOuput = new ObservableCollection<Ouput_Orders>(DataProvider.Ins.Data.Ouput_Orders);
+            Total_Money_Out_Put = MoneyOuput.Sum(c =>c.Product_Price);
+   
+        }
+
+        public ICommand OutOrdersCommand { get; set; }
+        #endregion
+    }
+}
