@@ -1,8 +1,5 @@
 using Billiards_Manage_Software.Models;
 using GuerrillaNtp;
-using LiveCharts;
-using LiveCharts.Wpf;
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Diagnostics;
 using System.Linq;

@@ -119,6 +119,10 @@ namespace Billiards_Manage_Software.Models
             }
         }
         public DateTime? Created_Date { get; set; }
+        /// <summary>
+        /// Time of the last start, resume or stop of the game.
+        /// </summary>
+        public DateTime? ModifiedDate { get; set; }
         public int? Id_Game
         {
             get => _Id_Game;

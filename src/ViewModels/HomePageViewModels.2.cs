@@ -1,8 +1,4 @@
 using Billiards_Manage_Software.Models;
-using Billiards_Manage_Software.Resources.Custom_Control;
-using MaterialDesignThemes.Wpf;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;

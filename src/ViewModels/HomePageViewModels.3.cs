@@ -1,7 +1,4 @@
 using Billiards_Manage_Software.Models;
-using Billiards_Manage_Software.Views;
-using LiveCharts.Wpf;
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
@@ -15,9 +12,7 @@ using System.Windows.Controls;
 using System.Data.Entity;
 using System.Data.Entity.Core.Objects;
 using System.Windows;
-using wf = System.Windows.Forms;
 using System.Threading;
-using Billiards_Manage_Software.SQLite_Models;
 
 namespace Billiards_Manage_Software.ViewModels
 {

@@ -1,6 +1,5 @@
 using Billiards_Manage_Software.Helpers;
 using Billiards_Manage_Software.Models;
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Linq;
 using System.Windows;

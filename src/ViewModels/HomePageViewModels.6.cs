@@ -6,20 +6,15 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Media.Animation;
 using System.Windows.Threading;
-using MaterialDesignColors;
-using MaterialDesignThemes.Wpf;
-using Billiards_Manage_Software.Converter;
 using Billiards_Manage_Software.Models;
 using System.Windows.Media.Effects;
-using Billiards_Manage_Software.Views;
 using System.Printing;
 using System.Windows.Xps;
 using System.Windows.Controls.Primitives;
-using System.Windows.Documents;
 
 namespace Billiards_Manage_Software.ViewModels
 {
-    public class HomePageViewModels : BaseViewModels
+    public partial class HomePageViewModels : BaseViewModels
     {
 
         #region DoubleClickTableCommand

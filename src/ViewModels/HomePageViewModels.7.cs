@@ -1,7 +1,4 @@
 using Billiards_Manage_Software.Models;
-using Billiards_Manage_Software.PrintConnect;
-using Billiards_Manage_Software.UserControls;
-using MaterialDesignThemes.Wpf;
 using System;
 using System.Collections.ObjectModel;
 using System.Data.Entity;

@@ -1,6 +1,5 @@
 using Billiards_Manage_Software.Models;
 using Billiards_Manage_Software.UserControlBilliards;
-using Billiards_Manage_Software.Utilities;
 using System;
 using System.Collections.ObjectModel;
 using System.IO.Ports;

@@ -1,8 +1,5 @@
-using Billiards_Manage_Software.UserControlBilliards.ManagerChilds.ChildManagerBonusError;
 using System.Windows;
 using System.Windows.Controls;
-using Billiards_Manage_Software.Model.Entities;
-using Billiards_Manage_Software.Model;
 
 namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
 {

@@ -1,10 +1,7 @@
 using System.Data.Entity;
 using System.Windows;
 using System.Windows.Controls;
-using Billiards_Manage_Software.Model;
 using Billiards_Manage_Software.UserControlBilliards.MenuChilds;
-using Billiards_Manage_Software.UserControlBilliards.ManagerChilds.ChildManagerBonusError;
-using Billiards_Manage_Software.UserControlBilliards.SettingChilds.SettingTypeTableChild;
 
 namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
 {

@@ -1,5 +1,3 @@
-using Billiards_Manage_Software.Model.Entities;
-using MaterialDesignThemes.Wpf;
 using System.Windows;
 using System.Windows.Controls;
 

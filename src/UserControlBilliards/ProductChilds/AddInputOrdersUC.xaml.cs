@@ -1,4 +1,3 @@
-using Billiards_Manage_Software.Model.Entities;
 
 using System.Net.NetworkInformation;
 using System.Windows;

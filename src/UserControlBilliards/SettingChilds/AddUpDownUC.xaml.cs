@@ -1,5 +1,3 @@
-using Billiards_Manage_Software.Model.Entities;
-using Billiards_Manage_Software.Views;
 using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;

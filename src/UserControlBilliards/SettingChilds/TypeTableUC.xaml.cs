@@ -1,6 +1,3 @@
-using Billiards_Manage_Software.Model;
-using Billiards_Manage_Software.Model.Entities;
-using Billiards_Manage_Software.UserControlBilliards.SettingChilds.SettingTypeTableChild;
 using System.Windows;
 using System.Windows.Controls;
 

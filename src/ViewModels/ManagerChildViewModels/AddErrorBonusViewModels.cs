@@ -1,5 +1,4 @@
 using Billiards_Manage_Software.Models;
-using Billiards_Manage_Software.Views.ManagerChildViews;
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
