@@ -1,3 +1,4 @@
+using Billiards_Manage_Software.ViewModels.ManagerChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +14,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             // Loads the layout from AddErrorBonusUC.xaml. Setup that touches its elements has to
             // follow this call, not precede it.
             InitializeComponent();
+            this.DataContext = new AddErrorBonusViewModels();
         }
 
     }

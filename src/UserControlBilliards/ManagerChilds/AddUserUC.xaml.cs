@@ -1,4 +1,5 @@
 using System.Net.NetworkInformation;
+using Billiards_Manage_Software.ViewModels.ManagerChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
@@ -13,6 +14,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             // Creates the Password box. Its Password value is not bindable in WPF, so it must be
             // read from code.
             InitializeComponent();
+            this.DataContext = new AddUserViewModels();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Data.Entity;
+using Billiards_Manage_Software.ViewModels.ManagerChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 using Billiards_Manage_Software.UserControlBilliards.MenuChilds;
@@ -15,6 +16,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             // Loads the layout whose root element is named TypeErrorBonusUserControl. Element
             // lookups or data loading placed before this call would find nothing.
             InitializeComponent();
+            this.DataContext = new TypeErrorBonusViewModels();
         }
     }
 }

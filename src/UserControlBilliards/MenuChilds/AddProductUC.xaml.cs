@@ -1,4 +1,5 @@
 using System.Net.NetworkInformation;
+using Billiards_Manage_Software.ViewModels.MenuChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -14,6 +15,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.MenuChilds
             // Assigns LocaleCombo, Category and Search_Key. Any code that reads or fills them must
             // come after this line.
             InitializeComponent();
+            this.DataContext = new AddProductViewModels();
         }
     }
 }

@@ -1,5 +1,6 @@
 
 using System.Net.NetworkInformation;
+using Billiards_Manage_Software.ViewModels.ProductChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Win32;
@@ -16,6 +17,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ProductChilds
             // Builds the layout and assigns LocaleCombo. Any code that fills or reads the combo
             // box belongs after this call.
             InitializeComponent();
+            this.DataContext = new AddInputOrderViewModels();
         }
     }
 }

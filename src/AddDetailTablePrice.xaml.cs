@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows;
+
+namespace Billiards_Manage_Software
+{
+    /// <summary>
+    /// Interaction logic for AddDetailTablePrice.xaml
+    /// </summary>
+    public partial class AddDetailTablePrice : Window
+    {
+        public AddDetailTablePrice()
+        {
+            InitializeComponent();
+            this.DataContext = new AddDetailTablePriceWinDowViewModels();
+        }
+    }
+}

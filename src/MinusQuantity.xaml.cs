@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows;
+
+namespace Billiards_Manage_Software
+{
+    /// <summary>
+    /// Interaction logic for MinusQuantity.xaml
+    /// </summary>
+    public partial class MinusQuantity : Window
+    {
+        public MinusQuantity()
+        {
+            InitializeComponent();
+            this.DataContext = new MinusQuantityViewModels();
+        }
+    }
+}

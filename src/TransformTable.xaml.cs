@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows;
+
+namespace Billiards_Manage_Software
+{
+    /// <summary>
+    /// Interaction logic for TransformTable.xaml
+    /// </summary>
+    public partial class TransformTable : Window
+    {
+        public TransformTable()
+        {
+            InitializeComponent();
+            this.DataContext = new TransformTableViewModels();
+        }
+    }
+}

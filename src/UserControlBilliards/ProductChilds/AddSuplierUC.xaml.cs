@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards.ProductChilds
+{
+    /// <summary>
+    /// Interaction logic for AddSuplierUC.xaml
+    /// </summary>
+    public partial class AddSuplierUC : UserControl
+    {
+        public AddSuplierUC()
+        {
+            InitializeComponent();
+            this.DataContext = new AddSuplierViewModels();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards
+{
+    /// <summary>
+    /// Interaction logic for ProductUC.xaml
+    /// </summary>
+    public partial class ProductUC : UserControl
+    {
+        public ProductUC()
+        {
+            InitializeComponent();
+            this.DataContext = new ProductViewModels();
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels.SettingChildViewModels;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards.SettingChilds
+{
+    /// <summary>
+    /// Interaction logic for AddFixedCostUC.xaml
+    /// </summary>
+    public partial class AddFixedCostUC : UserControl
+    {
+        public AddFixedCostUC()
+        {
+            InitializeComponent();
+            this.DataContext = new AddFixedCostViewModels();
+        }
+    }
+}

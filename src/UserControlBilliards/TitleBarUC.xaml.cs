@@ -1,0 +1,17 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows.Controls;
+
+namespace Billiards_Manage_Software.UserControlBilliards
+{
+    /// <summary>
+    /// Interaction logic for TitleBarUC.xaml
+    /// </summary>
+    public partial class TitleBarUC : UserControl
+    {
+        public TitleBarUC()
+        {
+            InitializeComponent();
+            this.DataContext = new TitleBarViewModels();
+        }
+    }
+}
