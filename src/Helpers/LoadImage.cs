@@ -8,25 +8,28 @@ namespace Billiards_Manage_Software
     {
         /// <summary>
         /// Loads the picture at the path into memory, so the file stays free to be replaced.
-        /// Returns null when the path is empty or the file can't be read.
+        /// Returns null only when the path is empty: callers turn a stored path into its display
+        /// string with ToString(), so a file that is missing or can't be read gives an image that
+        /// keeps its address and shows nothing.
         /// </summary>
         public static BitmapImage LoadImageSource(string path)
         {
-            if (string.IsNullOrEmpty(path) || !File.Exists(path))
+            if (string.IsNullOrEmpty(path))
                 return null;
+            BitmapImage image = new BitmapImage();
             try
             {
-                BitmapImage image = new BitmapImage();
                 image.BeginInit();
                 image.CacheOption = BitmapCacheOption.OnLoad;
+                if (!File.Exists(path))
+                    image.CreateOptions = BitmapCreateOptions.DelayCreation;
                 image.UriSource = new Uri(Path.GetFullPath(path));
                 image.EndInit();
-                return image;
             }
             catch (Exception)
             {
-                return null;
             }
+            return image;
         }
     }
 }

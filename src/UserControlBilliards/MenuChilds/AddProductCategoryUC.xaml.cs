@@ -1,3 +1,4 @@
+using Billiards_Manage_Software.ViewModels.MenuChildViewModels;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -13,6 +14,9 @@ namespace Billiards_Manage_Software.UserControlBilliards.MenuChilds
             // Loads the layout whose root element is named AddUnitUserControl. Named elements only
             // exist after this call.
             InitializeComponent();
+            this.DataContext = new AddProductCategoryViewModels();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => (DataContext as AddProductCategoryViewModels).WindowLoaded.Execute(null);
     }
 }

@@ -17,5 +17,12 @@ namespace Billiards_Manage_Software.UserControlBilliards.MenuChilds
             InitializeComponent();
             this.DataContext = new AddProductViewModels();
         }
+
+        private AddProductViewModels VM => DataContext as AddProductViewModels;
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => VM.WindowLoaded.Execute(null);
+
+        // With an empty box, CanExecute reloads the whole list itself and Execute is skipped.
+        private void Search_Key_TextChanged(object sender, TextChangedEventArgs e) { if (VM.Auto_Search_Product.CanExecute(null)) VM.Auto_Search_Product.Execute(null); }
     }
 }

@@ -1,4 +1,5 @@
 using Billiards_Manage_Software.ViewModels;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Billiards_Manage_Software.UserControlBilliards.ProductChilds
@@ -13,5 +14,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ProductChilds
             InitializeComponent();
             this.DataContext = new AddSuplierViewModels();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => (DataContext as AddSuplierViewModels).WindowLoaded.Execute(null);
     }
 }

@@ -54,7 +54,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
         public ObservableCollection<Unit_Product> List_Unit { get => _List_Unit; set { _List_Unit = value; OnPropertyChanged("List_Unit"); } }
         /// <summary>
         /// Selecting a row copies its values into the edit fields. The .Value reads throw if the
-        /// prices or quantity are null, and the copy does not set the category picker.
+        /// prices or quantity are null.
         /// </summary>
         public Cus_Product_Category Selected_Item
         {
@@ -74,7 +74,12 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                     Price_Input = Selected_Item.Price_Input.Value;
                     Price_Output = Selected_Item.Price_Ouput.Value;
                     Quantity = Selected_Item.Quantity.Value;
-                    Product_Image = Selected_Item.Product_Image;
+                    // The row holds the picture's display string; the form takes the stored path,
+                    // category and active flag, which Edit writes back.
+                    var stored = DataProvider.Ins.Data.Product_Categorys.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
+                    Product_Image = stored.Product_Image;
+                    Selected_Category_Item = List_Category.Where(c => c.Id == stored.Category_Id).SingleOrDefault();
+                    Active = stored.Active == 1;
 
 
                 }
@@ -179,9 +184,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         var newname = System.IO.Path.Combine(Environment.CurrentDirectory + "\\Images\\",file + timeAfter.ToString());
                       
                         // Product_Image is set before the copy, so if File.Copy throws (for
-                        // example, a missing Images folder or the same second reused), the form
-                        // still holds the new path.
+                        // example, the same second reused), the form still holds the new path.
                         Product_Image = newname;
+                        Directory.CreateDirectory(Environment.CurrentDirectory + "\\Images\\");
                         File.Copy(dialog.FileName, newname);
                     }
                 }
