@@ -13,5 +13,7 @@ namespace Billiards_Manage_Software
             InitializeComponent();
             this.DataContext = new CheckOutViewModels();
         }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e) => (DataContext as CheckOutViewModels).WindowLoaded.Execute(this);
     }
 }

@@ -1,3 +1,5 @@
+using Billiards_Manage_Software.ViewModels;
+using System;
 using System.Windows;
 
 namespace Billiards_Manage_Software
@@ -10,6 +12,10 @@ namespace Billiards_Manage_Software
         public First_Login()
         {
             InitializeComponent();
+            this.DataContext = new First_LoginViewModels();
         }
+
+        // Without a registration the server accepted, closing this window ends the program.
+        private void Window_Closed(object sender, EventArgs e) { if (DialogResult != true) Application.Current.Shutdown(); }
     }
 }

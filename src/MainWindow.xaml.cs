@@ -71,6 +71,7 @@ namespace Billiards_Manage_Software
                 startInfo.Arguments = "restart";
                 Process.Start(startInfo);
                 Application.Current.Shutdown();
+                return;
             }
             #endregion
             var curProcessName = Process.GetCurrentProcess().ProcessName;
@@ -92,6 +93,7 @@ namespace Billiards_Manage_Software
             catch (Exception)
             {
             }
+            this.DataContext = new ViewModels.MainViewModels() { Current_View = new UserControlBilliards.HomePageUC() };
         }
     }
 }

@@ -1,4 +1,5 @@
 using Billiards_Manage_Software.ViewModels;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Billiards_Manage_Software.UserControlBilliards
@@ -13,5 +14,7 @@ namespace Billiards_Manage_Software.UserControlBilliards
             InitializeComponent();
             this.DataContext = new TitleBarViewModels();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) => (DataContext as TitleBarViewModels).WinndowLoaded.Execute(this);
     }
 }

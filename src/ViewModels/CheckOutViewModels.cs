@@ -134,7 +134,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                 }
                 User check_User_ = Models.DataProvider.Ins.Data.Users.Where(c => c.Account == Selected_User_Sale_Item.Account).Where(c => c.Password == Password).SingleOrDefault();
-                int plus_minus = Current_Money -(Money- USD_Money-Price_Orders);
+                int plus_minus = Current_Money -(Money-Price_Orders);
                 if (plus_minus > 0)
                 {
                     Plus = plus_minus;

@@ -109,7 +109,7 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 else
                 {
-                    MainWindow mainWindow = new MainWindow();
+                    Window mainWindow = Application.Current.MainWindow;
                     MainViewModels _VM = mainWindow.DataContext as MainViewModels;
                     UserControlBilliards.ProductUC productUC = new ProductUC();
                     _VM.Current_View = productUC;
@@ -182,7 +182,7 @@ namespace Billiards_Manage_Software.ViewModels
                 return true;
             }, (p) =>
             {
-                MainWindow mainWindow = new MainWindow();
+                Window mainWindow = Application.Current.MainWindow;
                 MainViewModels _VM = mainWindow.DataContext as MainViewModels;
                 UserControlBilliards.HomePageUC homePageUC = new HomePageUC();
                 _VM.Current_View = homePageUC;
@@ -234,7 +234,7 @@ namespace Billiards_Manage_Software.ViewModels
                 return true;
             }, (p) =>
             {
-                MainWindow mainWindow = new MainWindow();
+                Window mainWindow = Application.Current.MainWindow;
                 MainViewModels _VM = mainWindow.DataContext as MainViewModels;
                 UserControlBilliards.CustomerUC customerUC = new CustomerUC();
                 _VM.Current_View = customerUC;
