@@ -36,6 +36,11 @@ namespace Billiards_Manage_Software.Models
         private bool _Start_Disabled;
         private bool _Stop_Disabled;
         private bool _Pause_Disabled;
+        private string _Step;
+        private string _Wind_End_Income;
+        private int? _Id_Table_Type;
+        private int _Table_Price_Unit;
+        private string _Table_Status;
         public int Id
         {
             get => _Id;
@@ -216,6 +221,59 @@ namespace Billiards_Manage_Software.Models
             {
                 _Type = value;
                 OnPropertyChanged(nameof(Type));
+            }
+        }
+        /// <summary>
+        /// Another name for Id.
+        /// </summary>
+        public int Id_Table
+        {
+            get => Id;
+            set => Id = value;
+        }
+        public string Step
+        {
+            get => _Step;
+            set
+            {
+                _Step = value;
+                OnPropertyChanged(nameof(Step));
+            }
+        }
+        public string Wind_End_Income
+        {
+            get => _Wind_End_Income;
+            set
+            {
+                _Wind_End_Income = value;
+                OnPropertyChanged(nameof(Wind_End_Income));
+            }
+        }
+        public int? Id_Table_Type
+        {
+            get => _Id_Table_Type;
+            set
+            {
+                _Id_Table_Type = value;
+                OnPropertyChanged(nameof(Id_Table_Type));
+            }
+        }
+        public int Table_Price_Unit
+        {
+            get => _Table_Price_Unit;
+            set
+            {
+                _Table_Price_Unit = value;
+                OnPropertyChanged(nameof(Table_Price_Unit));
+            }
+        }
+        public string Table_Status
+        {
+            get => _Table_Status;
+            set
+            {
+                _Table_Status = value;
+                OnPropertyChanged(nameof(Table_Status));
             }
         }
     }

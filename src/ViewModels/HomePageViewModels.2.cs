@@ -244,6 +244,7 @@ namespace Billiards_Manage_Software.ViewModels
                     {
                         try
                         {
+                            _Check_Game_Order.Count_Minutes = ++Counter;
                             Table_Item.Table_Timer = TimeSpan.FromMinutes(Counter).ToString(@"hh\:mm");
                             Table_Item.Text_Foreground = Started_Foreground;
 
@@ -477,7 +478,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 // removed per call.
                                 foreach (DispatcherTimer x in List_Counter_Paused_Timmer)
                                 {
-                                    if ((int)x.Tag == Id_Table)
+                                    if ((int)x.Tag == Check_Table_Start.Id)
                                     {
                                         x.Stop();
                                         List_Counter_Paused_Timmer.Remove(x);
@@ -587,6 +588,7 @@ namespace Billiards_Manage_Software.ViewModels
                             {
                                 try
                                 {
+                                    _Check_Game_Order.Count_Minutes = ++Counter;
                                     Table_Item.Table_Timer = TimeSpan.FromMinutes(Counter).ToString(@"hh\:mm");
                                     Table_Item.Text_Foreground = Started_Foreground;
 

@@ -233,12 +233,12 @@ namespace Billiards_Manage_Software.ViewModels
                             if (TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture)) < TimeSp(table_Detail.Start_Time.TimeOfDay))
                             {
                                 var Calc = (int)((TimeSp(TimeSp(table_Detail.Start_Time.TimeOfDay)) - DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay).TotalMinutes);
-                                test = Check_Game_Order.Count_Minutes.Value - Calc;
+                                test = _Check_Game_Order.Count_Minutes.Value - Calc;
                             }
                             else
                             {
                                 var Calc = (int)((TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay) - TimeSp(table_Detail.Start_Time.TimeOfDay)).TotalMinutes);
-                                test = Check_Game_Order.Count_Minutes.Value + Calc;
+                                test = _Check_Game_Order.Count_Minutes.Value + Calc;
                             }
 
                            
@@ -367,7 +367,7 @@ namespace Billiards_Manage_Software.ViewModels
                             {
                                 // A timer with a null Tag throws on the cast here. The surrounding
                                 // catch then skips the List_Timer cleanup too.
-                                if ((int)item.Tag == Id_Table)
+                                if ((int)item.Tag == Check_Table_Start.Id)
                                 {
                                     item.Stop();
                                     List_Counter_Paused_Timmer.Remove(item);
@@ -560,7 +560,7 @@ namespace Billiards_Manage_Software.ViewModels
                         {
                             foreach (var item in List_Counter_Paused_Timmer)
                             {
-                                if ((int)item.Tag == Id_Table)
+                                if ((int)item.Tag == Check_Table_Start.Id)
                                 {
                                     item.Stop();
                                     List_Counter_Paused_Timmer.Remove(item);

@@ -26,18 +26,14 @@ namespace Billiards_Manage_Software.ViewModels
                     // order by Start_Time is the one that gets charged.
                     if (Last_Game_Order != null)
                     {
-                        // Lưu trạng thái bàn đang bật
-                        var Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id_Table == Table_Item.Id);
-                        // Marks the table as running before the timer starts, so the saved status
-                        // matches a table that is being charged.
-                        Item.Status = "On";
+                        var Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
 
                         DataProvider.Ins.Data.SaveChanges();
 
                         // DispatcherTimer ticks on the dispatcher of the thread that creates it.
                         // Here it is created inside Task.Run.
                         var Timer = new System.Windows.Threading.DispatcherTimer();
-                        Timer.Interval = TimeSpan.FromSeconds(1);
+                        Timer.Interval = TimeSpan.FromMinutes(1);
                         // Each tick adds one charge to Price_Game and one to Count_Minutes, then
                         // saves. The amount billed therefore grows with the number of ticks, not
                         // with the elapsed time shown.
@@ -226,14 +222,14 @@ namespace Billiards_Manage_Software.ViewModels
 
                     if (Last_Game_Order != null)
                     {
-                        Table Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id_Table == Table_Item.Id);
+                        Table Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
                         // Paused time is read once when the timer is built, so a pause recorded
                         // after this will not affect this timer's display. It is treated as a
                         // number of minutes.
-                        int Total_Time_Paused = Convert.ToInt32(Last_Game_Order.Total_Time_Pause);
+                        int Total_Time_Paused = Convert.ToInt32(DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Last_Game_Order.Id).Select(c => c.Id_Staff).FirstOrDefault());
 
                         var Timer = new System.Windows.Threading.DispatcherTimer();
-                        Timer.Interval = TimeSpan.FromSeconds(1);
+                        Timer.Interval = TimeSpan.FromMinutes(1);
                         Timer.Tick += (c, e) =>
                         {
                             Counter = Counter + 1;
@@ -384,9 +380,7 @@ namespace Billiards_Manage_Software.ViewModels
                 .FirstOrDefault();
             if (_Check_Game_Order != null)
             {
-                // Ghi lại trạng thái bàn đang bật
-                var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id_Table == Table_Item.Id);
-                Check_Price_Table.Status = "On";
+                var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
 
                 DataProvider.Ins.Data.SaveChanges();
 
@@ -403,11 +397,10 @@ namespace Billiards_Manage_Software.ViewModels
                 var Price_Test = Counter;
 
                 var Timer = new System.Windows.Threading.DispatcherTimer();
-                Timer.Interval = TimeSpan.FromSeconds(1);
+                Timer.Interval = TimeSpan.FromMinutes(1);
                 Timer.Tick += (c, e) =>
                 {
-                    // Each one-second tick adds a whole minute to Counter, so this clock moves
-                    // sixty times faster than real time.
+                    // Each one-minute tick adds a minute to Counter.
                     Counter = Counter + 1;
                     TimeSpan _clock = TimeSpan.FromMinutes(Counter);
 

@@ -17,8 +17,8 @@ namespace Billiards_Manage_Software.ViewModels
             if (Table_Item.Table_Status == "Đã mở bàn")
             {
                 DataProvider.Ins.Data.SaveChanges();
-                var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(x => x.Id_Table_Type == Table_Item.Id).FirstOrDefault();
-                var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.Status == "Đang chơi").OrderByDescending(c => c.Id).FirstOrDefault();
+                var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(x => x.Id == Table_Item.Id).FirstOrDefault();
+                var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
                 var Counter = 0;
                 // Each call starts its own timer. DispatcherTimer ticks on the UI thread, so bound
                 // properties can be set directly.
@@ -136,16 +136,16 @@ namespace Billiards_Manage_Software.ViewModels
             }
             else
             {
-                var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.Status == "Đang chơi").OrderByDescending(c => c.Id).FirstOrDefault();
+                var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
                 var Get_Role = DataProvider.Ins.Data.Users.Where(c => c.Id == Id_User).FirstOrDefault();
             
                 // Only these three roles can close a table. For any other role, the table stays
                 // open.
-                if (Get_Role.Phan_Quyen == "Phục vụ" || Get_Role.Phan_Quyen == "Quản lí" || Get_Role.Phan_Quyen == "Nhân viên")
+                if (Get_Role.Role == 1 || Get_Role.Role == 2 || Get_Role.Role == 3)
                 {
 
                         Table_Item.Table_Status = "Bàn trống";
-                        Check_Table_Start.Status = "Đã kết thúc";
+                        Check_Table_Start.End_Time = DateTime.Now;
 
                         
                         // Closing replaces the running total with minutes × unit price. With zero

@@ -27,7 +27,7 @@ namespace Billiards_Manage_Software.ViewModels
         {
             if (Table_Name != null)
             {
-                var Check_Order_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table).Where(c => c.Status == true).OrderBy(c => c.Id).ToList();
+                var Check_Order_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table).Where(c => c.End_Time == null).OrderBy(c => c.Id).ToList();
                 if (Check_Order_Game.Count == 0)
                 {
                     var Checking_Id = Cus_Table_Model.Where(c => c.Id == Id_Table).FirstOrDefault();
@@ -36,16 +36,16 @@ namespace Billiards_Manage_Software.ViewModels
                     {
                         Id_Table = Checking_Id.Id,
                         Price_Game = Checking_Id.Table_Game_Money,
-                        Name_Game = Checking_Id.Table_Type_Name,
+                        Count_Minutes = 0,
                     };
-                    P.Started = DateTime.Now;
-                    P.Ended = null;
-                    P.Status = true;
+                    P.Start_Time = DateTime.Now;
+                    P.End_Time = null;
+                    P.Created_Date = DateTime.Now;
                     DataProvider.Ins.Data.Game_Orders.Add(P);
                     DataProvider.Ins.Data.SaveChanges();
                     // Re-reads the active order for this table after saving so the timer gets the
                     // stored row, including the key the database assigned.
-                    var ID_Bill_GameOrders = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table && c.Status == true).FirstOrDefault();
+                    var ID_Bill_GameOrders = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
                     Timer_Table_Col(ID_Bill_GameOrders, Check_Price_Table);
                 }
                 else if (Check_Order_Game.Count == 1)
@@ -58,12 +58,12 @@ namespace Billiards_Manage_Software.ViewModels
                     // Minutes elapsed since the order started, rounded to the nearest minute; the
                     // resumed timer counts on from this value. Example: started 95.6 minutes ago
                     // gives 96, shown as 01:36.
-                    Counter = Convert.ToInt32((DateTime.Now - Check_Table_Start.Started).Value.TotalMinutes);
+                    Counter = Convert.ToInt32((DateTime.Now - Check_Table_Start.Start_Time).Value.TotalMinutes);
                     var alone = TimeSpan.FromMinutes(Counter);
                     Check_Time = alone.ToString(@"hh\:mm");
                     Check_Table_Right_Time.Table_Timer = Check_Time;
                     var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id_Table_Type == Check_Table_Right_Time.Id_Table_Type);
-                    var Price_Unit = Check_Table_Right_Time.Table_Price;
+                    var Price_Unit = Check_Table_Right_Time.Table_Price_Unit;
                     Timer_Table_ColCounter(Counter, null, EventArgs.Empty, Price_Unit, Check_Price_Table, Table_Name, Check_Table_Start, Check_Table_Right_Time);
                 }
             }
@@ -72,16 +72,16 @@ namespace Billiards_Manage_Software.ViewModels
 
         #region Counter Method
         /// <summary>
-        /// Starts a one-second DispatcherTimer for a new order. Each tick counts as one minute of
-        /// play: the display advances by a minute, the charge is recomputed and the order is saved.
+        /// Starts a one-minute DispatcherTimer for a new order. Each tick is one minute of play:
+        /// the display advances by a minute, the charge is recomputed and the order is saved.
         /// The timer is never stopped here, so it keeps firing for as long as the application runs.
         /// </summary>
         void Timer_Table_Col(Game_Orders _Check_Game_Order, Table Check_Price_Table)
         {
 
             DispatcherTimer _t = new DispatcherTimer();
-            _t.Interval = new TimeSpan(0, 0, 1);
-            int Counter = 0, Price_Unit = Check_Price_Table.Game_Price, Unit_Calculator = default(int);
+            _t.Interval = new TimeSpan(0, 1, 0);
+            int Counter = 0, Price_Unit = Check_Price_Table.Table_Price.Value, Unit_Calculator = default(int);
             var Table_Item = Cus_Table_Model.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
 
             _t.Tick += new EventHandler(Timer_Tick);
@@ -189,7 +189,7 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 else
                 {
-                    // With no windows the charge is the total Game_Price times the minute count,
+                    // With no windows the charge is the Table_Price times the minute count,
                     // not a running sum. Example: 500 per minute at minute 12 gives 6000.
                     Table_Item.Table_Game_Money = Price_Unit * Counter;
                 }
@@ -206,14 +206,13 @@ namespace Billiards_Manage_Software.ViewModels
         }
         /// <summary>
         /// Resumes timing for an order that is already open. Counter starts at the minutes already
-        /// elapsed. Price_Unit is the table's Table_Price here, while a new order uses Game_Price,
-        /// so the no-window branch can multiply a different rate. Table_Name_Copy, sender and e are
+        /// elapsed. Price_Unit is the tile's Table_Price_Unit. Table_Name_Copy, sender and e are
         /// not read.
         /// </summary>
         void Timer_Table_ColCounter(int Counter, object sender, EventArgs e, int Price_Unit, Table Check_Price_Table, string Table_Name_Copy, Game_Orders Check_Table_Start, Cus_Table_Home Table_Item)
         {
             DispatcherTimer _t = new DispatcherTimer();
-            _t.Interval = new TimeSpan(0, 0, 1);
+            _t.Interval = new TimeSpan(0, 1, 0);
             var _Check_Game_Order = Check_Table_Start;
 
             void Timer_Tick(object Tick_Sender, EventArgs Tick_Args)

@@ -23,11 +23,10 @@ namespace Billiards_Manage_Software.ViewModels
         {
             // The counter resumes from the order's saved minutes, so a restarted table continues
             // from its stored play time rather than from zero.
-            Counter = _Check_Game_Order.Count_Minutes.Value * -1;
-            Check_Price_Table = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Tables.Where(c => c.Id_Table == Table_Item.Id_Table).SingleOrDefault();
-            // Per-minute rate from the hourly table price, e.g. 60000 per hour gives 1000 per
-            // minute.
-            Price_Unit = Check_Price_Table.Table_Price.Value / 60;
+            Counter = _Check_Game_Order.Count_Minutes.Value;
+            Check_Price_Table = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Tables.Where(c => c.Id == Table_Item.Id_Table).SingleOrDefault();
+            // Table_Price is the per-minute rate.
+            Price_Unit = Check_Price_Table.Table_Price.Value;
             // The old timer is cleared first so a table does not end up with two tick handlers
             // both adding to the charge.
             Delete_Timer();
@@ -119,9 +118,8 @@ namespace Billiards_Manage_Software.ViewModels
                 _Check_Game_Order.Count_Minutes++;
                 DataProvider.Ins.Data.SaveChanges();
             };
-            // Each one-second tick adds one to Counter, and Counter is read as minutes, so every
-            // tick counts as one minute of play.
-            Table_Timer.Interval = new TimeSpan(0, 0, 1);
+            // Each one-minute tick adds one minute to Counter.
+            Table_Timer.Interval = new TimeSpan(0, 1, 0);
             Table_Timer.Start();
         }
         #endregion Event Timer
@@ -169,10 +167,10 @@ namespace Billiards_Manage_Software.ViewModels
         #region Event Timer Kiểm Tra Đã Chuyển Khoản Hay Chưa
         public void Call_Timer_Check_Paused(int Id_Table)
         {
-            // Only the table's open order (Check_End 0) is read, as an untracked snapshot.
-            var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.Check_End == 0x00).FirstOrDefault();
+            // Only the table's open order (End_Time null) is read, as an untracked snapshot.
+            var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
             var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
-            // Id_Staff on the order is used as the running count of paused seconds.
+            // Id_Staff on the order is used as the running count of paused minutes.
             var Counter_Paused_Time = Check_Table_Start.Id_Staff;
             Call_Blink(Id_Table);
             DispatcherTimer Check_Paused_Timer = new DispatcherTimer();
@@ -203,7 +201,7 @@ namespace Billiards_Manage_Software.ViewModels
             // The order Id is stored in the Tag so the timer can be matched later.
             Check_Paused_Timer.Tag = Check_Table_Start.Id;
             List_Counter_Paused_Timmer.Add(Check_Paused_Timer);
-            Check_Paused_Timer.Interval = new TimeSpan(0, 0, 1);
+            Check_Paused_Timer.Interval = new TimeSpan(0, 1, 0);
             Check_Paused_Timer.Start();
         }
         #endregion Event Timer
@@ -211,7 +209,7 @@ namespace Billiards_Manage_Software.ViewModels
         #region Event Timer Chuyển Sang Trạng Thái Tạm Dừng
         public void Call_Timer_Paused(int Id_Table, DispatcherTimer Timer_Table, DispatcherTimer Timer_Delay)
         {
-            var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.Check_End == 0x00).FirstOrDefault();
+            var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
             var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
             var Counter_Paused_Time = Check_Table_Start.Id_Staff;
             Call_Blink(Id_Table);
@@ -227,7 +225,7 @@ namespace Billiards_Manage_Software.ViewModels
             }
             DispatcherTimer Check_Paused_Timer = new DispatcherTimer();
             // This handler works the same way as the one in Call_Timer_Check_Paused: it saves the
-            // paused count every second and removes its timer once no event row exists.
+            // paused count every minute and removes its timer once no event row exists.
             Check_Paused_Timer.Tick += (c, e) =>
             {
                 Counter_Paused_Time++;
@@ -250,7 +248,7 @@ namespace Billiards_Manage_Software.ViewModels
             };
             Check_Paused_Timer.Tag = Check_Table_Start.Id;
             List_Counter_Paused_Timmer.Add(Check_Paused_Timer);
-            Check_Paused_Timer.Interval = new TimeSpan(0, 0, 1);
+            Check_Paused_Timer.Interval = new TimeSpan(0, 1, 0);
             Check_Paused_Timer.Start();
         }
         #endregion Event Timer Chuyển Sang Trạng Thái Tạm Dừng

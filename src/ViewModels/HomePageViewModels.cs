@@ -16,6 +16,169 @@ namespace Billiards_Manage_Software.ViewModels
 {
     public partial class HomePageViewModels : BaseViewModels
     {
+        #region Khai báo biến
+        private ObservableCollection<Cus_Table_Home> _List_Table_Item;
+        private int? _Total_Money_Out_Put;
+        public ObservableCollection<Cus_Table_Home> List_Table_Item
+        {
+            get { return _List_Table_Item; }
+            set { _List_Table_Item = value; OnPropertyChanged("List_Table_Item"); }
+        }
+        // The pieces name the one tile collection in several ways.
+        public ObservableCollection<Cus_Table_Home> TableList => List_Table_Item;
+        public ObservableCollection<Cus_Table_Home> Home_Table_List => List_Table_Item;
+        public ObservableCollection<Cus_Table_Home> Cus_Table_Model => List_Table_Item;
+        public ObservableCollection<Cus_Table_Home> Price_Tables => List_Table_Item;
+        public ObservableCollection<Ouput_Orders> MoneyOuput { get; set; }
+        public int? Total_Money_Out_Put
+        {
+            get { return _Total_Money_Out_Put; }
+            set { _Total_Money_Out_Put = value; OnPropertyChanged("Total_Money_Out_Put"); }
+        }
+        public string Table_Name { get; set; }
+        public int Id_User { get; set; }
+        // Tag of each timer: the table Id (play timers) or the game Id (pause timers).
+        List<DispatcherTimer> List_Timer;
+        List<DispatcherTimer> List_Counter_Paused_Timmer;
+        List<TextBlock> List_Timer_Table;
+        Dictionary<int, string> CountTimers;
+        Dictionary<int, DataGridItem> DataGridItems;
+        // serial: relay/light board ("-1" in Setting_Coms); serial_timmer: clock board ("-2").
+        SerialPort serial;
+        SerialPort serial_timmer;
+        bool isLoaded;
+        Brush Default_Foreground, Started_Foreground, Ended_Foreground;
+        float Started_Cart_Foreground, Default_Cart_Foreground;
+        // The table being timed by Set_Timer_Start.
+        Cus_Table_Home Table_Item;
+        int Counter;
+        int Price_Unit;
+        Table Check_Price_Table;
+        DispatcherTimer Table_Timer;
+        #endregion
+
+        public System.Windows.Input.ICommand WindowLoaded { get; set; }
+        public System.Windows.Input.ICommand Click_Start_Stop_Command { get; set; }
+        public System.Windows.Input.ICommand Click_Start_Stop_Command_2 { get; set; }
+
+        public HomePageViewModels()
+        {
+            List_Table_Item = new ObservableCollection<Cus_Table_Home>();
+            List_Timer = new List<DispatcherTimer>();
+            List_Counter_Paused_Timmer = new List<DispatcherTimer>();
+            List_Timer_Table = new List<TextBlock>();
+            CountTimers = new Dictionary<int, string>();
+            DataGridItems = new Dictionary<int, DataGridItem>();
+            serial = new SerialPort();
+            serial_timmer = new SerialPort();
+            Default_Foreground = Brushes.White;
+            Started_Foreground = Brushes.Yellow;
+            Ended_Foreground = Brushes.Red;
+            Started_Cart_Foreground = 1f;
+            Default_Cart_Foreground = 0.3f;
+            WindowLoaded = new RelayCommand<object>((p) => { return true; }, (p) => { nk(p); });
+            Click_Start_Stop_Command = new RelayCommand<Button>((p) => { return p != null; }, (p) => { StartStopTable(p); });
+            Click_Start_Stop_Command_2 = new RelayCommand<Button>((p) => { return p != null; }, (p) => { nn(p); });
+            OutOrdersCommand = new RelayCommand<object>((p) => { return true; }, (p) => { Check_Money_Out(); });
+        }
+
+        public class DataGridItem
+        {
+            public string HoldingButtonStatus { get; set; }
+        }
+
+        /// <summary>
+        /// Per-minute tick of a game restored at load: one more minute at the table's per-minute
+        /// price, shown on the tile and saved on the order.
+        /// </summary>
+        public class Class_Timer
+        {
+            private HomePageViewModels VM;
+            private Game_Orders Order;
+            public int Total_Time_Paused { get; set; }
+            public int Counter { get; set; }
+            public Class_Timer(HomePageViewModels vm, Game_Orders order)
+            {
+                VM = vm;
+                Order = order;
+            }
+            public void UpdateTime(object sender, EventArgs e)
+            {
+                Counter++;
+                var Table_Item = VM.List_Table_Item.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
+                var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
+                var Time = TimeSpan.FromMinutes(Counter);
+                Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Time.TotalHours, Time.Minutes);
+                Order.Count_Minutes = Counter;
+                Order.Price_Game = Order.Price_Game + Check_Price_Table.Table_Price;
+                Table_Item.Table_Game_Money = (int)Order.Price_Game;
+                DataProvider.Ins.Data.SaveChanges();
+            }
+        }
+
+        private void AutoUpdater_ApplicationExitEvent()
+        {
+            Application.Current.Shutdown();
+        }
+
+        private void ConnectRS232()
+        {
+            Open_Com(serial, "-1");
+        }
+
+        private void ConnectRS232_Timer()
+        {
+            Open_Com(serial_timmer, "-2");
+        }
+
+        /// <summary>
+        /// Opens the port stored with this tag in Setting_Coms ("COMx-1;COMy-2"), at SerialPort's
+        /// defaults 9600 8N1. A port that is not set or can't be opened stays closed.
+        /// </summary>
+        private void Open_Com(SerialPort Port, string Tag)
+        {
+            try
+            {
+                Port.Close();
+                Port.PortName = DataProvider.Ins.Data.Setting_Coms.SingleOrDefault().Setting_Com.Split(';').First(c => c.Contains(Tag)).Replace(Tag, "").Trim();
+                Port.Open();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        // Elapsed time since Start as "HH:mm", whole minutes rounded up.
+        private string dispalyTimeSpan(DateTime? Start, string Type)
+        {
+            var Time = TimeSpan.FromMinutes(Math.Ceiling((DateTime.Now - Start.Value).TotalMinutes));
+            return string.Format("{0:00}:{1:00}", (int)Time.TotalHours, Time.Minutes);
+        }
+
+        // Time of day to the minute.
+        private TimeSpan TimeSp(DateTime Time) => TimeSp(Time.TimeOfDay);
+        private TimeSpan TimeSp(TimeSpan Time) => new TimeSpan(Time.Hours, Time.Minutes, 0);
+
+        private void Calc_Price()
+        {
+            Table_Item.Table_Game_Money = Price_Unit * Counter;
+        }
+
+        // Nothing in the program says what is checked at midnight.
+        private void Check_Weather()
+        {
+        }
+
+        private string Clock(int Minutes)
+        {
+            return string.Format("{0:00}:{1:00}", Minutes / 60, Minutes % 60);
+        }
+
+        private void Delete_Timer()
+        {
+            Table_Timer?.Stop();
+        }
+
         private void nk(object p)
         {
             try
@@ -319,6 +482,8 @@ namespace Billiards_Manage_Software.ViewModels
                     }
 
                     Table_Item.Id = item.Id;
+                    Table_Item.Id_Table_Type = item.Id_Table_Type;
+                    Table_Item.Table_Price_Unit = Convert.ToInt32(item.Table_Price);
                     List_Table_Item.Add(Table_Item);
                 }
 
