@@ -44,11 +44,11 @@ namespace Billiards_Manage_Software.ViewModels
         Dictionary<int, string> CountTimers;
         Dictionary<int, DataGridItem> DataGridItems;
         // serial: relay/light board ("-1" in Setting_Coms); serial_timmer: clock board ("-2").
-        SerialPort serial;
-        SerialPort serial_timmer;
+        internal SerialPort serial;
+        internal SerialPort serial_timmer;
         bool isLoaded;
-        Brush Default_Foreground, Started_Foreground, Ended_Foreground;
-        float Started_Cart_Foreground, Default_Cart_Foreground;
+        internal Brush Default_Foreground, Started_Foreground, Ended_Foreground;
+        internal float Started_Cart_Foreground, Default_Cart_Foreground;
         // The table being timed by Set_Timer_Start.
         Cus_Table_Home Table_Item;
         int Counter;
