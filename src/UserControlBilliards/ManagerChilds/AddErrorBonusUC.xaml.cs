@@ -17,5 +17,6 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             this.DataContext = new AddErrorBonusViewModels();
         }
 
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) { (this.DataContext as AddErrorBonusViewModels).WindowLoaded.Execute(null); }
     }
 }

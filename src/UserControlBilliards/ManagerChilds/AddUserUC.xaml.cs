@@ -16,5 +16,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             InitializeComponent();
             this.DataContext = new AddUserViewModels();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) { (this.DataContext as AddUserViewModels).WindowLoaded.Execute(null); }
     }
 }

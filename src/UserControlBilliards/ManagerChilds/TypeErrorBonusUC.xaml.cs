@@ -18,5 +18,7 @@ namespace Billiards_Manage_Software.UserControlBilliards.ManagerChilds
             InitializeComponent();
             this.DataContext = new TypeErrorBonusViewModels();
         }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e) { (this.DataContext as TypeErrorBonusViewModels).WindowLoaded.Execute(null); }
     }
 }

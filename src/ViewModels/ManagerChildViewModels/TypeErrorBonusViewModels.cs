@@ -120,9 +120,9 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
 
             Add_Error_Command = new RelayCommand<Object>((p) => 
             {
-                // Adding needs a name, a positive price and a type. A null price compares false
-                // here, so the command stays enabled when no price is entered.
-                if (string.IsNullOrEmpty(Error_Name) || Error_Price <= 0 || Selected_Type_Error_Bonus_Item == null)
+                // Adding needs a name, a positive price and a type. !(> 0) also catches a null
+                // price, which would otherwise be saved and break selecting the row later.
+                if (string.IsNullOrEmpty(Error_Name) || !(Error_Price > 0) || Selected_Type_Error_Bonus_Item == null)
                     return false;
 
                 // Names must be unique. SingleOrDefault throws if the table already holds
@@ -163,7 +163,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
 
             Edit_Error_Command = new RelayCommand<Object>((p) => {
 
-                if (string.IsNullOrEmpty(Error_Name) || Error_Price <= 0 || Selected_Error_Item == null)
+                if (string.IsNullOrEmpty(Error_Name) || !(Error_Price > 0) || Selected_Error_Item == null)
                     return false;
 
                 // Excludes the entry being edited so it may keep its own name.
@@ -184,6 +184,8 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 error.Error_Price = Error_Price;
                 error.Error_Note = Error_Note;
                 error.Type = (byte)Selected_Type_Error_Bonus_Item.Id;
+                // The row keeps the new type too, so selecting it again does not restore the old one.
+                Selected_Error_Item.Type = error.Type.Value;
 
                 DataProvider.Ins.Data.SaveChanges();
                 ResetAllInput();
