@@ -1,3 +1,5 @@
+using Billiards_Manage_Software.ViewModels;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Billiards_Manage_Software.UserControlBilliards
@@ -10,6 +12,12 @@ namespace Billiards_Manage_Software.UserControlBilliards
         public OrderUC()
         {
             InitializeComponent();
+            this.DataContext = new OrderViewModels();
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (this.DataContext as OrderViewModels).WindowLoaded.Execute(null);
         }
     }
 }
