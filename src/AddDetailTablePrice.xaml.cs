@@ -13,5 +13,10 @@ namespace Billiards_Manage_Software
             InitializeComponent();
             this.DataContext = new AddDetailTablePriceWinDowViewModels();
         }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as AddDetailTablePriceWinDowViewModels).WindowLoaded.Execute(null);
+        }
     }
 }

@@ -1,4 +1,5 @@
 using Billiards_Manage_Software.ViewModels;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Billiards_Manage_Software.UserControlBilliards
@@ -12,6 +13,11 @@ namespace Billiards_Manage_Software.UserControlBilliards
         {
             InitializeComponent();
             this.DataContext = new SettingViewModels();
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as SettingViewModels).WindowLoaded.Execute(null);
         }
     }
 }

@@ -65,9 +65,9 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 Add_Detail_Table_Price = Application.Current.FindResource("Setting_Table_Detail_Price_Title").ToString() + " " + Id_Table.ToString();
                 DateTime localDate = DateTime.Now;
-                // Midnight today, for example 2:00 today becomes 0:00 today. Start_Time is left as
-                // it is.
+                // Midnight today, for example 2:00 today becomes 0:00 today, for both times.
                 var StartEndTime = new DateTime(localDate.Year, localDate.Month, localDate.Day, 00, 00, 00, 000);
+                Start_Time = StartEndTime;
                 End_Time = StartEndTime;
                 // Only this table's price rows are loaded. The collection is replaced, so bindings
                 // get a new instance through OnPropertyChanged.

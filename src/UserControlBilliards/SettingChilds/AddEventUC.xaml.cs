@@ -1,4 +1,5 @@
 using Billiards_Manage_Software.ViewModels.SettingChildViewModels;
+using System.Windows;
 using System.Windows.Controls;
 
 namespace Billiards_Manage_Software.UserControlBilliards.SettingChilds
@@ -12,6 +13,11 @@ namespace Billiards_Manage_Software.UserControlBilliards.SettingChilds
         {
             InitializeComponent();
             this.DataContext = new AddEventViewModels();
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as AddEventViewModels).WindowLoaded.Execute(null);
         }
     }
 }

@@ -1,3 +1,4 @@
+using Billiards_Manage_Software.ViewModels.SettingChildViewModels;
 using System.Net.NetworkInformation;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,6 +15,12 @@ namespace Billiards_Manage_Software.UserControlBilliards.SettingChilds
             // Loads the layout and assigns LocaleCombo, Search_Product_Key and the four table
             // checkboxes, which stay null until this runs.
             InitializeComponent();
+            this.DataContext = new AddUpDownViewModels();
+        }
+
+        private void UserControl_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as AddUpDownViewModels).WindowLoaded.Execute(null);
         }
     }
 }

@@ -145,17 +145,13 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 }
                 else
                 {
-                    // Each part found rebuilds the whole string from that part and the other
-                    // current port, so after the loop the text is made from whichever part matched
-                    // last.
+                    // The port just chosen replaces the stored "-1" part; a stored "-2" part is
+                    // kept beside it.
                     string[] List_Com_Setting = setting_Com.Setting_Com.Split(';');
+                    setting_Com.Setting_Com = Current_Com + "-1";
                     for (int i = 0; i < List_Com_Setting.Length; i++)
                     {
-                        if (List_Com_Setting[i].Contains("-1"))
-                        {
-                            setting_Com.Setting_Com = List_Com_Setting[i] + ";" +Current_Com_2 + "-2";
-                        }
-                        else if (List_Com_Setting[i].Contains("-2"))
+                        if (List_Com_Setting[i].Contains("-2"))
                         {
                             setting_Com.Setting_Com = List_Com_Setting[i] + ";" + Current_Com + "-1";
                         }
@@ -181,16 +177,15 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 }
                 else
                 {
+                    // The port just chosen replaces the stored "-2" part; a stored "-1" part is
+                    // kept beside it.
                     string[] List_Com_Setting = setting_Com.Setting_Com.Split(';');
+                    setting_Com.Setting_Com = Current_Com_2 + "-2";
                     for (int i = 0; i < List_Com_Setting.Length; i++)
                     {
                         if (List_Com_Setting[i].Contains("-1"))
                         {
                             setting_Com.Setting_Com =List_Com_Setting[i] + ";" + Current_Com_2 + "-2";
-                        }
-                        else if (List_Com_Setting[i].Contains("-2"))
-                        {
-                            setting_Com.Setting_Com = List_Com_Setting[i] + ";" + Current_Com + "-1";
                         }
                     }
 

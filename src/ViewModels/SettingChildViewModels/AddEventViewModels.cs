@@ -210,7 +210,8 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                     Discount_Game = Discount_Game,                    
                     Discount_Product = Discount_Product,
                     Event_Type =Selected_Event_Discount_Type.Id,
-                    Event_Name = Event_Name
+                    Event_Name = Event_Name,
+                    Create_Date = DateTime.Now
                 };
                 DataProvider.Ins.Data.Event_Discounts.Add(discount);                
                 DataProvider.Ins.Data.SaveChanges();                

@@ -305,10 +305,10 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 {
                     return false;
                 }
-                // Edit is blocked while the name is unchanged, because the selected row matches
-                // its own name; a price alone cannot be changed without also renaming.
+                // Edit is blocked when another row already has the name; the selected row may
+                // keep its own, so a price alone can be changed.
                 var query = DataProvider.Ins.Data.Fixed_Cost.Where(c => c.Reason_Name == Reason_Name).SingleOrDefault();
-                if (query != null)
+                if (query != null && query.Id != Selected_Reason_Item.Id)
                 {
                     return false;
                 }

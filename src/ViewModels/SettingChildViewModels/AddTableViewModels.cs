@@ -395,7 +395,7 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 {
                     return false;
                 }
-                if (Selected_Table_Item == null)
+                if (Selected_Table_Item == null || Selected_Table_Type_Item == null)
                 {
                     return false;
                 }
@@ -407,8 +407,6 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 {
                     Table_Background = Selected_Table_Background_Item.Background_Code;
                 }
-                // Editing needs a selected table but does not check the type selection in
-                // CanExecute, and reads Selected_Table_Type_Item.Id here.
                 var tmp = DataProvider.Ins.Data.Tables.Where(c => c.Id == Selected_Table_Item.Table_Item.Id).SingleOrDefault();
                 tmp.Vn_Table_Name = Vn_Table_Name;
                 tmp.Kr_Table_Name = Kr_Table_Name;
