@@ -236,10 +236,9 @@ namespace Billiards_Manage_Software.ViewModels
                                                         .OrderByDescending(c => c.Created_Date).ToList().FirstOrDefault();
 
 
-                    // Runs every minute on the UI dispatcher. Each tick saves the price shown so
-                    // far, recomputes the price for the current time, and saves again. As a
-                    // result, the Price_Game written first on a tick is the previous tick's
-                    // amount.
+                    // Runs every minute on the UI dispatcher. Each tick counts the minute, works out
+                    // the price of this minute for the current time and adds it to Price_Game, the
+                    // game's running total.
                     DispatcherTimer Dis_Interval = new DispatcherTimer(new TimeSpan(0, 1, 0), DispatcherPriority.Normal, delegate
                     {
                         try
@@ -249,7 +248,7 @@ namespace Billiards_Manage_Software.ViewModels
                             Table_Item.Text_Foreground = Started_Foreground;
 
                             _Check_Game_Order.ModifiedDate = DateTime.Now;
-                            _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
+                            int Game_Money = (int)_Check_Game_Order.Price_Game;
                             // Attach on an entity the context already tracks does not change its
                             // state. The modified properties are still saved.
                             DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
@@ -346,6 +345,8 @@ namespace Billiards_Manage_Software.ViewModels
                                 }
                             }
 
+                            Table_Item.Table_Game_Money = Game_Money + Table_Item.Table_Game_Money;
+                            _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
                             _Check_Game_Order.ModifiedDate = DateTime.Now;
                             DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                             DataProvider.Ins.Data.SaveChanges();
@@ -576,6 +577,7 @@ namespace Billiards_Manage_Software.ViewModels
 
 
                             // Show Price game
+                            Table_Item.Table_Game_Money = (int)Check_Table_Start.Price_Game;
                             Table_Item.Text_Foreground = Started_Foreground;
                             // The new tick closure continues from the stored minute count.
                             Counter = Check_Table_Start.Count_Minutes.Value;
@@ -593,7 +595,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     Table_Item.Text_Foreground = Started_Foreground;
 
                                     _Check_Game_Order.ModifiedDate = DateTime.Now;
-                                    _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
+                                    int Game_Money = (int)_Check_Game_Order.Price_Game;
                                     DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                                     DataProvider.Ins.Data.SaveChanges();
 
@@ -685,6 +687,8 @@ namespace Billiards_Manage_Software.ViewModels
 
 
 
+                                    Table_Item.Table_Game_Money = Game_Money + Table_Item.Table_Game_Money;
+                                    _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
                                     _Check_Game_Order.ModifiedDate = DateTime.Now;
                                     DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                                     DataProvider.Ins.Data.SaveChanges();

@@ -170,8 +170,8 @@ namespace Billiards_Manage_Software.ViewModels
             // Only the table's open order (End_Time null) is read, as an untracked snapshot.
             var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
             var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
-            // Id_Staff on the order is used as the running count of paused minutes.
-            var Counter_Paused_Time = Check_Table_Start.Id_Staff;
+            // Id_Staff of the game's event row is the running count of paused minutes.
+            var Counter_Paused_Time = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Check_Table_Start.Id).Select(c => c.Id_Staff).FirstOrDefault();
             Call_Blink(Id_Table);
             DispatcherTimer Check_Paused_Timer = new DispatcherTimer();
             Check_Paused_Timer.Tick += (c, e) =>
@@ -211,7 +211,7 @@ namespace Billiards_Manage_Software.ViewModels
         {
             var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
             var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
-            var Counter_Paused_Time = Check_Table_Start.Id_Staff;
+            var Counter_Paused_Time = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Check_Table_Start.Id).Select(c => c.Id_Staff).FirstOrDefault();
             Call_Blink(Id_Table);
             // The play timer and the delay timer are stopped before pause counting starts, so no
             // play time builds up while the table is paused. Either one may be null.

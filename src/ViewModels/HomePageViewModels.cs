@@ -60,6 +60,8 @@ namespace Billiards_Manage_Software.ViewModels
         public System.Windows.Input.ICommand WindowLoaded { get; set; }
         public System.Windows.Input.ICommand Click_Start_Stop_Command { get; set; }
         public System.Windows.Input.ICommand Click_Start_Stop_Command_2 { get; set; }
+        public System.Windows.Input.ICommand Click_Pause_Command { get; set; }
+        public System.Windows.Input.ICommand Open_Detail_Table_Command { get; set; }
 
         public HomePageViewModels()
         {
@@ -80,6 +82,45 @@ namespace Billiards_Manage_Software.ViewModels
             Click_Start_Stop_Command = new RelayCommand<Button>((p) => { return p != null; }, (p) => { StartStopTable(p); });
             Click_Start_Stop_Command_2 = new RelayCommand<Button>((p) => { return p != null; }, (p) => { nn(p); });
             OutOrdersCommand = new RelayCommand<object>((p) => { return true; }, (p) => { Check_Money_Out(); });
+            // Pauses the running game of the table in the button's Tag: its Event_Register row
+            // (Id_Customer = game Id) gets Id_Event 1 and counts the paused minutes in Id_Staff.
+            // The start button resumes it (StartStopTable).
+            Click_Pause_Command = new RelayCommand<Button>((p) => { return p != null; }, (p) =>
+            {
+                try
+                {
+                    int Id_Table = Convert.ToInt32(p.Tag);
+                    var Table_Item = List_Table_Item.Where(c => c.Id == Id_Table).SingleOrDefault();
+                    var Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.End_Time == null && c.Id_Table == Id_Table).SingleOrDefault();
+                    var Check_Event = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Game_Order.Id).SingleOrDefault();
+                    if (Check_Event == null)
+                    {
+                        Check_Event = new Event_Register() { Id_Customer = Game_Order.Id, Id_Staff = 0 };
+                        DataProvider.Ins.Data.Event_Register.Add(Check_Event);
+                    }
+                    Check_Event.Id_Event = 1;
+                    DataProvider.Ins.Data.SaveChanges();
+                    Call_Timer_Paused(Id_Table, List_Timer.FirstOrDefault(c => Convert.ToInt32(c.Tag) == Id_Table), null);
+                    Table_Item.Start_Disabled = true;
+                    Table_Item.Stop_Disabled = false;
+                    Table_Item.Pause_Disabled = false;
+                    Table_Item.Start_Opacity = 1f;
+                    Table_Item.Stop_Opacity = 0.3f;
+                    Table_Item.Pause_Opacity = 0.3f;
+                }
+                catch (Exception e)
+                {
+                    MessageBox.Show(e.Message);
+                }
+            });
+            Open_Detail_Table_Command = new RelayCommand<Button>((p) => { return p != null; }, (p) =>
+            {
+                DetailTableNewVersion detail = new DetailTableNewVersion();
+                DetailTableNewVersionViewModel vm = detail.DataContext as DetailTableNewVersionViewModel;
+                vm.Id_Table = Convert.ToInt32(p.Tag);
+                vm.Home_Page = this;
+                detail.ShowDialog();
+            });
         }
 
         public class DataGridItem
@@ -268,6 +309,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     int hour = number_minutes / 60;
                                     int minutes = number_minutes % 60;
                                     Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", hour, minutes);
+                                    Table_Item.Table_Game_Money = (int)Last_Game_Order.Price_Game;
                                     Table_Item.Text_Foreground = Default_Foreground;
                                 }
                                 else if (Last_Event != null && Last_Event.Id_Event == 0)
