@@ -13,5 +13,10 @@ namespace Billiards_Manage_Software
             InitializeComponent();
             this.DataContext = new MinusQuantityViewModels();
         }
+
+        private void Window_Loaded(object sender, RoutedEventArgs e)
+        {
+            (DataContext as MinusQuantityViewModels).WindowLoaded.Execute(this);
+        }
     }
 }

@@ -1,5 +1,6 @@
 using Billiards_Manage_Software.ViewModels;
 using System.Windows;
+using System.Windows.Controls;
 
 namespace Billiards_Manage_Software
 {
@@ -12,6 +13,11 @@ namespace Billiards_Manage_Software
         {
             InitializeComponent();
             this.DataContext = new SearchCustomerViewModels();
+        }
+
+        private void Search_Customer_TextChanged(object sender, TextChangedEventArgs e)
+        {
+            (DataContext as SearchCustomerViewModels).Auto_Search_Customer.Execute(sender);
         }
     }
 }

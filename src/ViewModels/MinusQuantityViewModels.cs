@@ -84,9 +84,8 @@ namespace Billiards_Manage_Software.ViewModels
             });
             Minus_Product_Quantity_Ok = new RelayCommand<Object>((p) =>
             {
-                // A null quantity compares false here, so the command stays enabled with an empty
-                // box.
-                if (Cus_Product_Quantity <= 0) return false;
+                // An empty box (null) keeps the command disabled, like zero or less.
+                if (Cus_Product_Quantity == null || Cus_Product_Quantity <= 0) return false;
                 return true;
             }, (p) =>
             {

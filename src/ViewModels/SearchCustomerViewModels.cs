@@ -96,6 +96,7 @@ namespace Billiards_Manage_Software.ViewModels
                 (p as Window).Close();
                 DetailTableNewVersion F = new DetailTableNewVersion();
                 (F.DataContext as DetailTableNewVersionViewModel).WindowLoaded.Execute(List_Game_Orders);
+                F.ShowDialog();
              
             });
 

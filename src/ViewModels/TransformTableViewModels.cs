@@ -107,7 +107,7 @@ namespace Billiards_Manage_Software.ViewModels
 
         }
 
-        void pr (object p)
+        async void pr (object p)
         {
             try
             {
@@ -229,9 +229,8 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                             
 
-                // The save is started without waiting, so the window closes before it finishes and
-                // a save error does not reach the catch below.
-                DataProvider.Ins.Data.SaveChangesAsync();
+                // The window closes once the save is done; a save error reaches the catch below.
+                await DataProvider.Ins.Data.SaveChangesAsync();
                 (p as Window).Close();
             }
             catch (Exception e)
