@@ -306,6 +306,6 @@ GO
 INSERT INTO dbo.[Club_Info] (Club_Name, Club_Logo, Start_Time, End_Time, Created_Date)
 VALUES (N'Billiards Club', N'0', '1900-01-01 08:00', '1900-01-01 23:59', GETDATE());
 INSERT INTO dbo.[UserRoles] (Role_Name, Module_Access, Active) VALUES (N'Giám đốc', N'1,2,3,4,5,6,7,', NULL);
-INSERT INTO dbo.[Users] (Account, Password, Real_Name, Role, Active, Created_Date)
-VALUES (N'admin', N'admin', N'Giám đốc', 1, 0, GETDATE());
+INSERT INTO dbo.[Users] (Account, Password, Real_Name, Date_Of_Birth, Role, Start_Time, End_Time, Active, Created_Date)
+VALUES (N'admin', N'admin', N'Giám đốc', '1990-01-01', 1, '1900-01-01 08:00', '1900-01-01 23:59', 0, GETDATE());
 GO
