@@ -68,6 +68,9 @@ namespace Billiards_Manage_Software
                 // The "runas" verb asks Windows to start the same executable elevated. The
                 // "restart" argument is passed to that new instance.
                 startInfo.Verb = "runas";
+                // A verb is only honoured through the shell; without it the copy starts unelevated
+                // and restarts itself again.
+                startInfo.UseShellExecute = true;
                 startInfo.Arguments = "restart";
                 Process.Start(startInfo);
                 Application.Current.Shutdown();
