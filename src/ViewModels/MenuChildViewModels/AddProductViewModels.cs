@@ -184,9 +184,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         var newname = System.IO.Path.Combine(Environment.CurrentDirectory + "\\Images\\",file + timeAfter.ToString());
                       
                         // Product_Image is set before the copy, so if File.Copy throws (for
-                        // example, the same second reused), the form still holds the new path.
+                        // example, a missing Images folder or the same second reused), the form
+                        // still holds the new path.
                         Product_Image = newname;
-                        Directory.CreateDirectory(Environment.CurrentDirectory + "\\Images\\");
                         File.Copy(dialog.FileName, newname);
                     }
                 }
