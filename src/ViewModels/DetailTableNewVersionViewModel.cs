@@ -111,7 +111,8 @@ namespace Billiards_Manage_Software.ViewModels
                 Search_Window.ShowDialog();
             });
             // TransformTable writes clock commands (W time, S) to Serial_Port and on/off ones to
-            // Serial_Port_On_Off: the home page's clock board and relay board.
+            // Serial_Port_On_Off: the home page's clock board and relay board. Once it closes, the
+            // home page is rebuilt from the database, so its tiles and timers follow the moved games.
             Open_Transform_Table = new RelayCommand<object>((p) => { if (Selected_Order_Item == null) return false; return true; }, (p) =>
             {
                 TransformTable Transform_Window = new TransformTable();
@@ -121,6 +122,7 @@ namespace Billiards_Manage_Software.ViewModels
                 Transform_VM.Serial_Port = Home_Page.serial_timmer;
                 Transform_VM.Serial_Port_On_Off = Home_Page.serial;
                 Transform_Window.ShowDialog();
+                Home_Page.WindowLoaded.Execute(null);
                 Load_Orders();
                 Refresh_Tile();
             });

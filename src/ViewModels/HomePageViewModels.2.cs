@@ -17,6 +17,82 @@ namespace Billiards_Manage_Software.ViewModels
     {
         #region On/Off game method
         /// <summary>
+        /// The price of one minute on the table at the time of day Time, as each tick adds it
+        /// (StartStopTable, Class_Timer). The first of its type's rules whose window holds Time
+        /// wins; with none, the minute costs the table price.
+        /// </summary>
+        internal static int Minute_Price(Table Check_Price_Table, TimeSpan Time)
+        {
+            int Minute_Money = (int)Check_Price_Table.Table_Price;
+            ObservableCollection<Table_Detail_Prices> List_Pricing_Time_Tick = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Check_Price_Table.Id_Table_Type));
+
+            foreach (var Pricing_Time_Item in List_Pricing_Time_Tick)
+            {
+                TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
+                TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
+                TimeSpan prepaidhour = new TimeSpan();
+
+                TimeSpan duration = stopTime - startTime;
+                if (duration.TotalHours <= 0)
+                {
+                    duration = stopTime - startTime;
+                    prepaidhour = TimeSpan.FromMinutes(Convert.ToDouble(Math.Abs(duration.TotalMinutes))) + TimeSpan.FromMinutes(720);
+                }
+
+                if (stopTime < startTime)
+                {
+                    duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
+                    stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                }
+
+                TimeSpan Now_Time = Time;
+                int Day = Now_Time.Hours;
+                if (Day >= 0)
+                {
+                    if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
+                    {
+                        Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                    }
+                }
+
+                if (Now_Time >= startTime && Now_Time <= stopTime)
+                {
+                    if (Pricing_Time_Item.Price < 0)
+                    {
+                        if (Pricing_Time_Item.Price < 0 && Pricing_Time_Item.Price >= -100)
+                        {
+                            int percent = Math.Abs(Pricing_Time_Item.Price);
+                            float result = (100 - percent) / 100f;
+
+                            Minute_Money = (int)(Check_Price_Table.Table_Price * result);
+                        }
+                        else
+                        {
+                            int result = (int)Check_Price_Table.Table_Price - Math.Abs(Pricing_Time_Item.Price);
+
+                            Minute_Money = result;
+                        }
+                    }
+                    else if (Pricing_Time_Item.Price > 0 && Pricing_Time_Item.Price <= 100)
+                    {
+                        float result = (100 + Math.Abs(Pricing_Time_Item.Price)) / 100f;
+
+                        Minute_Money = (int)(Check_Price_Table.Table_Price * result);
+                    }
+                    else
+                    {
+                        int result = (int)Check_Price_Table.Table_Price + Math.Abs(Pricing_Time_Item.Price);
+
+                        Minute_Money = result;
+                    }
+
+                    break;
+                }
+            }
+            return Minute_Money;
+        }
+
+        /// <summary>
         /// Toggles a table from its button: with no open order it starts a game, and with one it
         /// resumes from a pause or stops the game. The button's Tag must hold the table id as an
         /// int.
@@ -110,8 +186,7 @@ namespace Billiards_Manage_Software.ViewModels
                         {
                             TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
                             TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
-                            // Here the offset is reset for each rule. In the tick handlers it is
-                            // declared outside the loop and carries over from earlier rules.
+                            // The offset is reset for each rule.
                             double prepaidhour = 0;
 
                             TimeSpan duration = stopTime - startTime;
@@ -167,7 +242,7 @@ namespace Billiards_Manage_Software.ViewModels
                                         // Percent discount. Example: Table_Price 60000 with Price
                                         // -20 gives a factor of 0.8, so 48000, truncated to an
                                         // int.
-                                        double result = (100 - percent) / 100f;
+                                        float result = (100 - percent) / 100f;
 
                                         Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
                                         Current_Price = (int)(Check_Price_Table.Table_Price * result);
@@ -186,7 +261,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 {
                                     // Percent surcharge. Example: 60000 with Price 20 gives a
                                     // factor of 1.2, so 72000.
-                                    double result = (100 + Math.Abs(Pricing_Time_Item.Price)) / 100f;
+                                    float result = (100 + Math.Abs(Pricing_Time_Item.Price)) / 100f;
 
                                     Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
                                     Current_Price = (int)(Check_Price_Table.Table_Price * result);
@@ -254,104 +329,17 @@ namespace Billiards_Manage_Software.ViewModels
                             DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                             DataProvider.Ins.Data.SaveChanges();
 
-                            // The rules are queried again on every tick, so price changes made
-                            // while a game runs take effect on the next minute.
-                            ObservableCollection<Table_Detail_Prices> List_Pricing_Time_Tick = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Price_Test));
-
-                            if (List_Pricing_Time_Tick.Count == 0)
-                            {
-                                Table_Item.Table_Game_Money = Price_Unit;
-                                _Check_Game_Order.Price_Unit = Price_Unit;
-                            }
-                            else
-                            {
-                                TimeSpan prepaidhour = new TimeSpan();
-                                foreach (var Pricing_Time_Item in List_Pricing_Time_Tick)
-                                {
-                                    TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
-                                    TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
-
-                                    TimeSpan duration = stopTime - startTime;
-                                    if (duration.TotalHours <= 0)
-                                    {
-                                        duration = stopTime - startTime;
-                                        // This offset is shared across the loop. A
-                                        // midnight-crossing rule leaves it set for the rules
-                                        // checked after it.
-                                        prepaidhour = TimeSpan.FromMinutes(Convert.ToDouble(Math.Abs(duration.TotalMinutes))) + TimeSpan.FromMinutes(720);
-                                    }
-
-                                    if (stopTime < startTime)
-                                    {
-                                        duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
-                                        stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
-                                    }
-
-                                    TimeSpan Now_Time = DateTime.Now.TimeOfDay;
-                                    int Day = Now_Time.Hours;
-                                    if (Day >= 0)
-                                    {
-                                        if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
-                                        {
-                                            Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
-                                        }
-                                    }
-
-                                    if (Now_Time >= startTime && Now_Time <= stopTime)
-                                    {
-                                        Table_Item.Table_Game_Money = (int)Pricing_Time_Item.Price;
-                                        _Check_Game_Order.Price_Game = Pricing_Time_Item.Price;
-
-                                        if (Pricing_Time_Item.Price < 0)
-                                        {
-                                            if (Pricing_Time_Item.Price < 0 && Pricing_Time_Item.Price >= -100)
-                                            {
-                                                int percent = Math.Abs(Pricing_Time_Item.Price);
-                                                float result = (100 - percent) / 100f;
-
-                                                Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
-                                                _Check_Game_Order.Price_Game = (int)(Check_Price_Table.Table_Price * result);
-                                            }
-                                            else
-                                            {
-                                                int result = (int)Check_Price_Table.Table_Price - Math.Abs(Pricing_Time_Item.Price);
-
-                                                Table_Item.Table_Game_Money = result;
-                                                _Check_Game_Order.Price_Game = result;
-                                            }
-                                        }
-                                        else if (Pricing_Time_Item.Price > 0 && Pricing_Time_Item.Price <= 100)
-                                        {
-                                            float result = (100 + Math.Abs(Pricing_Time_Item.Price)) / 100f;
-
-                                            Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
-                                            _Check_Game_Order.Price_Game = (int)(Check_Price_Table.Table_Price * result);
-                                        }
-                                        else
-                                        {
-                                            int result = (int)Check_Price_Table.Table_Price + Math.Abs(Pricing_Time_Item.Price);
-
-                                            Table_Item.Table_Game_Money = result;
-                                            _Check_Game_Order.Price_Game = result;
-                                        }
-
-                                        break;
-                                    }
-                                    else
-                                    {
-                                        Table_Item.Table_Game_Money = (int)Check_Price_Table.Table_Price;
-                                        _Check_Game_Order.Price_Game = Price_Unit;
-                                    }
-                                }
-                            }
-
-                            Table_Item.Table_Game_Money = Game_Money + Table_Item.Table_Game_Money;
+                            // This minute's band price is added. The rules are queried again on
+                            // every tick, so price changes made while a game runs take effect on
+                            // the next minute.
+                            Table_Item.Table_Game_Money = Game_Money + Minute_Price(Check_Price_Table, DateTime.Now.TimeOfDay);
                             _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
                             _Check_Game_Order.ModifiedDate = DateTime.Now;
                             DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                             DataProvider.Ins.Data.SaveChanges();
 
-                            // This timer is created but never started.
+                            // This constructor starts the timer it builds; it is stopped at once,
+                            // so it opens no pop-up.
                             DispatcherTimer Paused_Dis_Interval = new DispatcherTimer(new TimeSpan(0, 1, 0), DispatcherPriority.Normal, delegate
                         {
                             try
@@ -368,6 +356,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                             }
                         }, Application.Current.Dispatcher);
+                            Paused_Dis_Interval.Stop();
                         }
                         catch (Exception)
                         {
@@ -599,95 +588,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
                                     DataProvider.Ins.Data.SaveChanges();
 
-                                    ObservableCollection<Table_Detail_Prices> List_Pricing_Time_Tick = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Check_Price_Table.Id_Table_Type));
-
-                                    if (List_Pricing_Time_Tick.Count == 0)
-                                    {
-                                        Table_Item.Table_Game_Money = Price_Unit;
-                                        _Check_Game_Order.Price_Unit = Price_Unit;
-                                    }
-                                    else
-                                    {
-                                        TimeSpan prepaidhour = new TimeSpan();
-                                        foreach (var Pricing_Time_Item in List_Pricing_Time_Tick)
-                                        {
-                                            TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
-                                            TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
-
-                                            TimeSpan duration = stopTime - startTime;
-                                            if (duration.TotalHours <= 0)
-                                            {
-                                                duration = stopTime - startTime;
-                                                prepaidhour = TimeSpan.FromMinutes(Convert.ToDouble(Math.Abs(duration.TotalMinutes))) + TimeSpan.FromMinutes(720);
-                                            }
-
-                                            if (stopTime < startTime)
-                                            {
-                                                duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
-                                                stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
-                                            }
-
-                                            TimeSpan Now_Time = DateTime.Now.TimeOfDay;
-                                            int Day = Now_Time.Hours;
-                                            if (Day >= 0)
-                                            {
-                                                if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
-                                                {
-                                                    Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
-                                                }
-                                            }
-
-                                            if (Now_Time >= startTime && Now_Time <= stopTime)
-                                            {
-                                                Table_Item.Table_Game_Money = (int)Pricing_Time_Item.Price;
-                                                _Check_Game_Order.Price_Game = Pricing_Time_Item.Price;
-
-                                                if (Pricing_Time_Item.Price < 0)
-                                                {
-                                                    if (Pricing_Time_Item.Price < 0 && Pricing_Time_Item.Price >= -100)
-                                                    {
-                                                        int percent = Math.Abs(Pricing_Time_Item.Price);
-                                                        float result = (100 - percent) / 100f;
-
-                                                        Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
-                                                        _Check_Game_Order.Price_Game = (int)(Check_Price_Table.Table_Price * result);
-                                                    }
-                                                    else
-                                                    {
-                                                        int result = (int)Check_Price_Table.Table_Price - Math.Abs(Pricing_Time_Item.Price);
-
-                                                        Table_Item.Table_Game_Money = result;
-                                                        _Check_Game_Order.Price_Game = result;
-                                                    }
-                                                }
-                                                else if (Pricing_Time_Item.Price > 0 && Pricing_Time_Item.Price <= 100)
-                                                {
-                                                    float result = (100 + Math.Abs(Pricing_Time_Item.Price)) / 100f;
-
-                                                    Table_Item.Table_Game_Money = (int)(Check_Price_Table.Table_Price * result);
-                                                    _Check_Game_Order.Price_Game = (int)(Check_Price_Table.Table_Price * result);
-                                                }
-                                                else
-                                                {
-                                                    int result = (int)Check_Price_Table.Table_Price + Math.Abs(Pricing_Time_Item.Price);
-
-                                                    Table_Item.Table_Game_Money = result;
-                                                    _Check_Game_Order.Price_Game = result;
-                                                }
-
-                                                break;
-                                            }
-                                            else
-                                            {
-                                                Table_Item.Table_Game_Money = (int)Check_Price_Table.Table_Price;
-                                                _Check_Game_Order.Price_Game = Price_Unit;
-                                            }
-                                        }
-                                    }
-
-
-
-                                    Table_Item.Table_Game_Money = Game_Money + Table_Item.Table_Game_Money;
+                                    Table_Item.Table_Game_Money = Game_Money + Minute_Price(Check_Price_Table, DateTime.Now.TimeOfDay);
                                     _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
                                     _Check_Game_Order.ModifiedDate = DateTime.Now;
                                     DataProvider.Ins.Data.Game_Orders.Attach(_Check_Game_Order);
@@ -709,6 +610,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                                         }
                                     }, Application.Current.Dispatcher);
+                                    Paused_Dis_Interval.Stop();
                                 }
                                 catch (Exception)
                                 {

@@ -129,8 +129,8 @@ namespace Billiards_Manage_Software.ViewModels
         }
 
         /// <summary>
-        /// Per-minute tick of a game restored at load: one more minute at the table's per-minute
-        /// price, shown on the tile and saved on the order.
+        /// Per-minute tick of a game restored at load: one more minute at this minute's band price
+        /// (Minute_Price), as the StartStopTable tick adds it, shown on the tile and saved on the order.
         /// </summary>
         public class Class_Timer
         {
@@ -145,15 +145,21 @@ namespace Billiards_Manage_Software.ViewModels
             }
             public void UpdateTime(object sender, EventArgs e)
             {
-                Counter++;
-                var Table_Item = VM.List_Table_Item.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
-                var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
-                var Time = TimeSpan.FromMinutes(Counter);
-                Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Time.TotalHours, Time.Minutes);
-                Order.Count_Minutes = Counter;
-                Order.Price_Game = Order.Price_Game + Check_Price_Table.Table_Price;
-                Table_Item.Table_Game_Money = (int)Order.Price_Game;
-                DataProvider.Ins.Data.SaveChanges();
+                try
+                {
+                    Counter++;
+                    var Table_Item = VM.List_Table_Item.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(c => c.Id == Order.Id_Table).SingleOrDefault();
+                    var Time = TimeSpan.FromMinutes(Counter);
+                    Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Time.TotalHours, Time.Minutes);
+                    Order.Count_Minutes = Counter;
+                    Order.Price_Game = Order.Price_Game + Minute_Price(Check_Price_Table, DateTime.Now.TimeOfDay);
+                    Table_Item.Table_Game_Money = (int)Order.Price_Game;
+                    DataProvider.Ins.Data.SaveChanges();
+                }
+                catch (Exception)
+                {
+                }
             }
         }
 

@@ -24,14 +24,32 @@ namespace Billiards_Manage_Software.Tests
         }
 
         /// <summary>
-        /// A game restored at load (WindowLoaded) goes on by one minute per tick at the table's
-        /// per-minute price: Price_Game is its running total, and the tile shows time and money.
+        /// Each minute costs the table's price as changed by the first of its type's bands that
+        /// holds the time; a band across midnight, listed first, changes only the minutes in it.
         /// </summary>
         [Fact]
-        public void RestoredGameCountsOneMinuteAtTheTablePricePerTick()
+        public void MinutePriceTakesTheBandThatHoldsTheTime()
         {
             FakeContext data = FakeContext.Install();
-            data.Tables.Add(new Table { Id = 2, Table_Price = 500 });
+            data.Table_Detail_Prices.Add(new Table_Detail_Prices { Id_Table = 3, Start_Time = DateTime.Today.AddHours(23), End_Time = DateTime.Today.AddHours(8), Price = -10 });
+            data.Table_Detail_Prices.Add(new Table_Detail_Prices { Id_Table = 3, Start_Time = DateTime.Today.AddHours(8), End_Time = DateTime.Today.AddHours(17), Price = 0 });
+            data.Table_Detail_Prices.Add(new Table_Detail_Prices { Id_Table = 3, Start_Time = DateTime.Today.AddHours(17), End_Time = DateTime.Today.AddHours(23), Price = 20 });
+            Table table = new Table { Id = 1, Id_Table_Type = 3, Table_Price = 1000 };
+
+            Assert.Equal(1200, HomePageViewModels.Minute_Price(table, new TimeSpan(20, 0, 0)));
+            Assert.Equal(900, HomePageViewModels.Minute_Price(table, new TimeSpan(1, 0, 0)));
+        }
+
+        /// <summary>
+        /// A game restored at load (WindowLoaded) goes on by one minute per tick at this minute's
+        /// band price: Price_Game is its running total, and the tile shows time and money.
+        /// </summary>
+        [Fact]
+        public void RestoredGameCountsOneMinuteAtThisMinutesBandPricePerTick()
+        {
+            FakeContext data = FakeContext.Install();
+            data.Tables.Add(new Table { Id = 2, Id_Table_Type = 4, Table_Price = 500 });
+            data.Table_Detail_Prices.Add(new Table_Detail_Prices { Id_Table = 4, Start_Time = DateTime.Now.AddHours(-1), End_Time = DateTime.Now.AddHours(1), Price = 20 });
             HomePageViewModels vm = Home_Page();
             Cus_Table_Home tile = new Cus_Table_Home { Id = 2 };
             vm.List_Table_Item = new ObservableCollection<Cus_Table_Home> { tile };
@@ -41,9 +59,9 @@ namespace Billiards_Manage_Software.Tests
             timer.UpdateTime(null, EventArgs.Empty);
 
             Assert.Equal(60, order.Count_Minutes);
-            Assert.Equal(30000, order.Price_Game);
+            Assert.Equal(30100, order.Price_Game);
             Assert.Equal("01:00", tile.Table_Timer);
-            Assert.Equal(30000, tile.Table_Game_Money);
+            Assert.Equal(30100, tile.Table_Game_Money);
             Assert.Equal(1, data.Saves);
         }
 
