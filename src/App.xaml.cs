@@ -11,12 +11,15 @@ namespace Billiards_Manage_Software
     {
         protected override void OnStartup(StartupEventArgs e)
         {
+            // The log and Images\ live beside the program, however it was started.
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             base.OnStartup(e);
             SetLanguageDictionary();
         }
         /// <summary>
-        /// Loads the string dictionary of the thread culture (ko-KR, else vi-VN) in place of the
-        /// one loaded before, so every DynamicResource label follows the language.
+        /// Loads the string dictionary of the thread culture (ko-KR, else vi-VN, which then becomes
+        /// the culture) in place of the one loaded before, so every DynamicResource label follows
+        /// the language.
         /// </summary>
         public static void SetLanguageDictionary()
         {
@@ -27,6 +30,7 @@ namespace Billiards_Manage_Software
                     dict.Source = new Uri("pack://application:,,,/Resources/StringResources.ko-KR.xaml");
                     break;
                 default:
+                    Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("vi-VN");
                     dict.Source = new Uri("pack://application:,,,/Resources/StringResources.vi-VN.xaml");
                     break;
             }

@@ -15,9 +15,7 @@ namespace AutoUpdaterDotNET
 {
     public enum Mode
     {
-        Normal,
-        Forced,
-        ForcedDownload
+        Forced
     }
     public static class AutoUpdater
     {
@@ -55,7 +53,7 @@ namespace AutoUpdaterDotNET
         /// <summary>
         /// True when the version in the update XML is above the installed one.
         /// </summary>
-        public static bool IsNewer(string xml, Version installed)
+        private static bool IsNewer(string xml, Version installed)
         {
             string version = XDocument.Parse(xml).Root?.Element("version")?.Value;
             return version != null && new Version(version.Trim()) > installed;

@@ -1,7 +1,8 @@
 -- Schema of the BilliardsCE database (SQL Server / LocalDB), one table per entity set of
 -- Models/Model.edmx, and the rows the program assumes: the club's opening hours, role 1 with
 -- every module, and one director account (admin / admin) to log in with.
--- Apply: sqlcmd -S "(localdb)\MSSQLLocalDB" -i src\Database\BilliardsCE.sql
+-- Apply: sqlcmd -S "(localdb)\MSSQLLocalDB" -f 65001 -i src\Database\BilliardsCE.sql
+-- (the file is UTF-8 without a byte-order mark; -f 65001 makes sqlcmd read it as UTF-8)
 IF DB_ID(N'BilliardsCE') IS NULL CREATE DATABASE BilliardsCE;
 GO
 USE BilliardsCE;

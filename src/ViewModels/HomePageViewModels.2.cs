@@ -293,9 +293,11 @@ namespace Billiards_Manage_Software.ViewModels
                     Table_Item.Text_Foreground = Started_Foreground;
 
 
+                    LoginWindowViewModels Login = new LoginWindowViewModels();
                     Game_Orders Create_Table = new Game_Orders
                     {
                         Id_Table = Id_Table,
+                        Id_Staff = Login.Id_Sale != null ? Login.Id_Sale : Login.Id_Login,
                         Start_Time = DateTime.Now,
                         Count_Minutes = Counter,
                         Price_Unit = Price_Unit,

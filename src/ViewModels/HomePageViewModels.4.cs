@@ -34,9 +34,8 @@ namespace Billiards_Manage_Software.ViewModels
                         // Here it is created inside Task.Run.
                         var Timer = new System.Windows.Threading.DispatcherTimer();
                         Timer.Interval = TimeSpan.FromMinutes(1);
-                        // Each tick adds one charge to Price_Game and one to Count_Minutes, then
-                        // saves. The amount billed therefore grows with the number of ticks, not
-                        // with the elapsed time shown.
+                        // Each tick, once a minute, adds one charge to Price_Game and one to
+                        // Count_Minutes, then saves.
                         Timer.Tick += (c, e) =>
                         {
                             Counter = Counter + 1;

@@ -24,7 +24,7 @@ namespace Billiards_Manage_Software.ViewModels
             get { return _List_Table_Item; }
             set { _List_Table_Item = value; OnPropertyChanged("List_Table_Item"); }
         }
-        // The pieces name the one tile collection in several ways.
+        // The home page's tiles, one per table.
         public ObservableCollection<Cus_Table_Home> TableList => List_Table_Item;
         public ObservableCollection<Cus_Table_Home> Home_Table_List => List_Table_Item;
         public ObservableCollection<Cus_Table_Home> Cus_Table_Model => List_Table_Item;
@@ -211,7 +211,6 @@ namespace Billiards_Manage_Software.ViewModels
             Table_Item.Table_Game_Money = Price_Unit * Counter;
         }
 
-        // Nothing in the program says what is checked at midnight.
         private void Check_Weather()
         {
         }

@@ -1,6 +1,7 @@
 using Billiards_Manage_Software.Models;
 using System;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
 using System.Windows.Input;
 
@@ -79,7 +80,7 @@ namespace Billiards_Manage_Software.ViewModels
                         Stt = Count,
                         Output_Order = item,
                         Customer_Name = DataProvider.Ins.Data.Customers.Where(c => c.Id == item.Id_Customer).FirstOrDefault()?.Real_Name,
-                        Status = item.Paid_Date == null ? "Chưa thanh toán" : "Đã thanh toán"
+                        Status = CultureInfo.CurrentCulture.ToString() == "vi-VN" ? (item.Paid_Date == null ? "Chưa thanh toán" : "Đã thanh toán") : (item.Paid_Date == null ? "미결제" : "결제 완료")
                     });
                 }
             });

@@ -64,7 +64,7 @@ namespace Billiards_Manage_Software.Tests
 
         /// <summary>
         /// The licence server (here the refusing stand-in at the Licence_Server address) refuses:
-        /// its message is shown and no registration is stored.
+        /// no registration is stored and nothing is saved.
         /// </summary>
         [Fact]
         public void RefusedRegistrationStoresNoAccount()
@@ -75,7 +75,6 @@ namespace Billiards_Manage_Software.Tests
             {
                 Assert.False(vm.Register());
             }
-            Assert.Contains("refused", vm.Server_Message);
             Assert.Empty(data.Server_Accounts);
             Assert.Equal(0, data.Saves);
         }

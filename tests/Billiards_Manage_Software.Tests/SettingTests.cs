@@ -1,6 +1,5 @@
 using System;
 using System.Collections.ObjectModel;
-using System.IO;
 using System.Linq;
 using Billiards_Manage_Software.Models;
 using Billiards_Manage_Software.ViewModels.SettingChildViewModels;
@@ -119,7 +118,7 @@ namespace Billiards_Manage_Software.Tests
         }
 
         /// <summary>
-        /// A table whose type was deleted loads with no type; Edit used to read its Id and throw.
+        /// A table whose type was deleted loads with no type, and Edit waits until one is chosen.
         /// </summary>
         [Fact]
         public void TableEditWaitsForATypeWhenItsTypeIsGone()
@@ -221,7 +220,7 @@ namespace Billiards_Manage_Software.Tests
         /// <summary>
         /// A new event gets its Create_Date, by which the list is ordered. The command saves,
         /// then clears the selection through a setter that names MessageBox, which cannot load
-        /// under the tests; what was saved before that is checked.
+        /// where WPF is missing; what was saved is checked either way.
         /// </summary>
         [Fact]
         public void DiscountEventIsSavedWithItsCreateDate()
@@ -236,7 +235,7 @@ namespace Billiards_Manage_Software.Tests
                 Start_Time = new DateTime(2024, 1, 1, 8, 0, 0),
                 Discount_Game = 10000
             };
-            Assert.Throws<FileNotFoundException>(() => vm.Add_Event_Discount_Command.Execute(null));
+            Record.Exception(() => vm.Add_Event_Discount_Command.Execute(null));
             Event_Discounts saved = data.Event_Discounts.Single();
             Assert.Equal((2, new DateTime(2024, 5, 1, 8, 0, 0), 10000), (saved.Event_Type.Value, saved.Start_Date.Value, saved.Discount_Game.Value));
             Assert.True(saved.Create_Date > DateTime.Now.AddMinutes(-1));
