@@ -1044,13 +1044,13 @@ namespace Billiards_Manage_Software.ViewModels
                 // flag on resume.
                 DataProvider.Ins.Data.SaveChanges();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 try
                 {
                     // Recovery for the case where the table has more than one open order. The
                     // first open order is deleted and the toggle is run again through the command.
-                    // With one or no open order, nothing is done.
+                    // With one or no open order, the error is shown with the table id.
                     List<Game_Orders> check_game = DataProvider.Ins.Data.Game_Orders.Where(c => c.End_Time == null && c.Id_Table == Id_Table).ToList();
 
                     if (check_game.Count > 1)
@@ -1059,6 +1059,10 @@ namespace Billiards_Manage_Software.ViewModels
                         DataProvider.Ins.Data.SaveChanges();
 
                         Click_Start_Stop_Command.Execute(p);
+                    }
+                    else
+                    {
+                        MessageBox.Show(ex.Message + " / " + Id_Table.ToString());
                     }
                 }
                 catch (Exception exx)

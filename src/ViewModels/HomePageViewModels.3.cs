@@ -99,9 +99,8 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        // Every band overwrites Price_Game, including bands that do not match the
-                        // current time. The result therefore comes from the last band in
-                        // enumeration order, not from the first match.
+                        // The first band whose window holds the current time sets Price_Game and
+                        // ends the loop; with no match, the game is priced at Price_Unit.
                         foreach (var item in Table_Type_Detail)
                         {
                             TimeSpan Start_Time = item.Start_Time.TimeOfDay;
@@ -180,6 +179,7 @@ namespace Billiards_Manage_Software.ViewModels
                                         Price_Game = Calc_Price;
                                     }
                                 }
+                                break;
                             }
                             else
                             {
@@ -222,23 +222,25 @@ namespace Billiards_Manage_Software.ViewModels
 
                             var test = 0;
                             Table test_table = (from c in DataProvider.Ins.Data.Tables where c.Id == Id_Table select c).SingleOrDefault();
-                            // This picks the band with the earliest Start_Time. Aggregate throws
-                            // on an empty list, so for types without bands everything after this
-                            // line in the tick is skipped by the catch.
-                            Table_Detail_Prices table_Detail = (from c in DataProvider.Ins.Data.Table_Detail_Prices where c.Id_Table == test_table.Id_Table_Type select c).ToList().Aggregate((curMax, x) => (x.Start_Time < curMax.Start_Time ? x : curMax));
+                            // This picks the band with the earliest Start_Time, or null for a type
+                            // without bands, which leaves test at 0.
+                            Table_Detail_Prices table_Detail = (from c in DataProvider.Ins.Data.Table_Detail_Prices where c.Id_Table == test_table.Id_Table_Type select c).ToList().DefaultIfEmpty().Aggregate((curMax, x) => (x.Start_Time < curMax.Start_Time ? x : curMax));
 
                             // Table_Timer must be in "HH:mm" form with hours from 0 to 23. Once
                             // the displayed duration reaches 24h the parse fails, and the rest of
                             // the tick is skipped.
-                            if (TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture)) < TimeSp(table_Detail.Start_Time.TimeOfDay))
+                            if (table_Detail != null)
                             {
-                                var Calc = (int)((TimeSp(TimeSp(table_Detail.Start_Time.TimeOfDay)) - DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay).TotalMinutes);
-                                test = _Check_Game_Order.Count_Minutes.Value - Calc;
-                            }
-                            else
-                            {
-                                var Calc = (int)((TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay) - TimeSp(table_Detail.Start_Time.TimeOfDay)).TotalMinutes);
-                                test = _Check_Game_Order.Count_Minutes.Value + Calc;
+                                if (TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture)) < TimeSp(table_Detail.Start_Time.TimeOfDay))
+                                {
+                                    var Calc = (int)((TimeSp(TimeSp(table_Detail.Start_Time.TimeOfDay)) - DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay).TotalMinutes);
+                                    test = _Check_Game_Order.Count_Minutes.Value - Calc;
+                                }
+                                else
+                                {
+                                    var Calc = (int)((TimeSp(DateTime.ParseExact(Table_Item.Table_Timer, "HH:mm", CultureInfo.InvariantCulture).TimeOfDay) - TimeSp(table_Detail.Start_Time.TimeOfDay)).TotalMinutes);
+                                    test = _Check_Game_Order.Count_Minutes.Value + Calc;
+                                }
                             }
 
                            
@@ -460,6 +462,7 @@ namespace Billiards_Manage_Software.ViewModels
                                             Price_Game = Calc_Price;
                                         }
                                     }
+                                    break;
                                 }
                                 else
                                 {
@@ -726,13 +729,13 @@ namespace Billiards_Manage_Software.ViewModels
                 // reset.
                 DataProvider.Ins.Data.SaveChanges();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
                 try
                 {
                     // Recovery path. When more than one open game exists for the table, the first
                     // one is deleted and the command is re-run. This repeats until at most one
-                    // remains or another error occurs.
+                    // remains or another error occurs. Any other failure is shown with the table Id.
                     var List_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.End_Time == null && c.Id_Table == Id_Table).ToList();
                     if (List_Game.Count > 1)
                     {
@@ -740,11 +743,14 @@ namespace Billiards_Manage_Software.ViewModels
                         DataProvider.Ins.Data.SaveChanges();
                         Click_Start_Stop_Command_2.Execute(p);
                     }
+                    else
+                    {
+                        MessageBox.Show(ex.Message + " / " + Id_Table.ToString());
+                    }
                 }
                 catch (Exception e)
                 {
-                    // Only a failure during recovery is shown to the user, together with the table
-                    // Id.
+                    // A failure during recovery is shown to the user, together with the table Id.
                     MessageBox.Show(e.Message + " / " + Id_Table.ToString());
                 }
 

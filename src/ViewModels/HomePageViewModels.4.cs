@@ -18,11 +18,11 @@ namespace Billiards_Manage_Software.ViewModels
                     // table's count.
                     CountTimers[Table_Item.Id] = Table_Item.Table_Timer.Remove(0, Table_Item.Table_Timer.Length - 1);
                     var Counter = 0;
-                    var Last_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id)
+                    var Last_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id && x.End_Time == null)
                         .OrderByDescending(x => x.Start_Time)
                         .FirstOrDefault();
 
-                    // Only a table with at least one game order gets a timer. The most recent
+                    // Only a table with an open game order gets a timer. The most recent open
                     // order by Start_Time is the one that gets charged.
                     if (Last_Game_Order != null)
                     {
@@ -30,9 +30,9 @@ namespace Billiards_Manage_Software.ViewModels
 
                         DataProvider.Ins.Data.SaveChanges();
 
-                        // DispatcherTimer ticks on the dispatcher of the thread that creates it.
-                        // Here it is created inside Task.Run.
-                        var Timer = new System.Windows.Threading.DispatcherTimer();
+                        // DispatcherTimer ticks on the dispatcher it is given. Here it is created
+                        // inside Task.Run, so it is given the UI's.
+                        var Timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Normal, Application.Current.Dispatcher);
                         Timer.Interval = TimeSpan.FromMinutes(1);
                         // Each tick, once a minute, adds one charge to Price_Game and one to
                         // Count_Minutes, then saves.
@@ -70,9 +70,8 @@ namespace Billiards_Manage_Software.ViewModels
                             }
                             else
                             {
-                                // Every configured window adds its own charge to Price_Game on
-                                // each tick. With two rows, the rate is added twice, whether or
-                                // not the current time falls inside either window.
+                                // The first window that holds the current time adds its charge
+                                // to Price_Game; with none, the plain rate is added once.
                                 foreach (var item in check)
                                 {
                                     TimeSpan StartTime = item.Start_Time.TimeOfDay;
@@ -179,11 +178,11 @@ namespace Billiards_Manage_Software.ViewModels
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
                                         }
+                                        break;
                                     }
-                                    else
+                                    else if (item == check.Last())
                                     {
-                                        // Outside the window the plain table rate is added, so
-                                        // each tick charges one rate unit per price row.
+                                        // Outside every window the plain table rate is added.
                                         Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
                                             + Item.Table_Price.Value;
 
@@ -200,9 +199,10 @@ namespace Billiards_Manage_Software.ViewModels
                             DataProvider.Ins.Data.SaveChanges();
                         };
                         Timer.Start();
+                        Application.Current.Dispatcher.Invoke(() => Keep_Timer(Timer, Table_Item.Id));
 
                         // Sets the row's hold button to Start once its timer has been created.
-                        DataGridItems[Table_Item.Id].HoldingButtonStatus = "Start";
+                        DataGridItems[Table_Item.Id] = new DataGridItem { HoldingButtonStatus = "Start" };
                     }
                 }
             });
@@ -215,7 +215,7 @@ namespace Billiards_Manage_Software.ViewModels
                 foreach (Cus_Table_Home Table_Item in TableList)
                 {
                     var Counter = 0;
-                    var Last_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id)
+                    var Last_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id && x.End_Time == null)
                         .OrderByDescending(x => x.Start_Time)
                         .FirstOrDefault();
 
@@ -227,7 +227,7 @@ namespace Billiards_Manage_Software.ViewModels
                         // number of minutes.
                         int Total_Time_Paused = Convert.ToInt32(DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Last_Game_Order.Id).Select(c => c.Id_Staff).FirstOrDefault());
 
-                        var Timer = new System.Windows.Threading.DispatcherTimer();
+                        var Timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Normal, Application.Current.Dispatcher);
                         Timer.Interval = TimeSpan.FromMinutes(1);
                         Timer.Tick += (c, e) =>
                         {
@@ -338,8 +338,9 @@ namespace Billiards_Manage_Software.ViewModels
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
                                         }
+                                        break;
                                     }
-                                    else
+                                    else if (item == check.Last())
                                     {
                                         Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
                                             + Item.Table_Price.Value;
@@ -353,14 +354,15 @@ namespace Billiards_Manage_Software.ViewModels
                             DataProvider.Ins.Data.SaveChanges();
                         };
                         Timer.Start();
+                        Application.Current.Dispatcher.Invoke(() => Keep_Timer(Timer, Table_Item.Id));
                     }
                     else
                     {
-                        // A table with no game order gets no timer, only its count text and a
-                        // Start button.
+                        // A table with no open game order gets no timer, only its count text and
+                        // a Start button.
                         CountTimers[Table_Item.Id] = Table_Item.Table_Timer.Remove(0, Table_Item.Table_Timer.Length - 1);
                         // Ngược lại trạng thái khác null thì vào click sang button
-                        DataGridItems[Table_Item.Id].HoldingButtonStatus = "Start";
+                        DataGridItems[Table_Item.Id] = new DataGridItem { HoldingButtonStatus = "Start" };
                     }
                 }
             });
@@ -374,7 +376,7 @@ namespace Billiards_Manage_Software.ViewModels
             CountTimers[Table_Item.Id] = Table_Item.Table_Timer.Remove(0, Table_Item.Table_Timer.Length - 1);
 
             var Counter = 0;
-            var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id)
+            var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id && x.End_Time == null)
                 .OrderByDescending(x => x.Start_Time)
                 .FirstOrDefault();
             if (_Check_Game_Order != null)
@@ -515,8 +517,9 @@ namespace Billiards_Manage_Software.ViewModels
 
                                     _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game + _Price_Old;
                                 }
+                                break;
                             }
-                            else
+                            else if (item == check.Last())
                             {
                                 Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value
                                     + Check_Price_Table.Table_Price.Value;
@@ -533,11 +536,12 @@ namespace Billiards_Manage_Software.ViewModels
                     DataProvider.Ins.Data.SaveChanges();
                 };
                 Timer.Start();
+                Keep_Timer(Timer, Table_Item.Id);
             }
             else
             {
                 // Ngược lại trạng thái khác null thì vào click sang button
-                DataGridItems[Table_Item.Id].HoldingButtonStatus = "Start";
+                DataGridItems[Table_Item.Id] = new DataGridItem { HoldingButtonStatus = "Start" };
             }
         }
     }

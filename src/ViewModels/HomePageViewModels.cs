@@ -225,16 +225,30 @@ namespace Billiards_Manage_Software.ViewModels
             Table_Timer?.Stop();
         }
 
+        // Keeps Timer in List_Timer as the table's only play timer: an earlier one is stopped and
+        // dropped, and the stop paths find this one by its Tag.
+        private void Keep_Timer(DispatcherTimer Timer, int Id_Table)
+        {
+            foreach (var x in List_Timer.Where(x => Convert.ToInt32(x.Tag) == Id_Table).ToList())
+            {
+                x.Stop();
+                List_Timer.Remove(x);
+            }
+            Timer.Tag = Id_Table;
+            List_Timer.Add(Timer);
+        }
+
         private void nk(object p)
         {
             try
             {
                 AutoUpdater.RunUpdateAsAdmin = true;
-                AutoUpdater.Start("http://updates.example/ftp/Billiards_Manage_Software/updates/AutoUpdate.xml");
+                AutoUpdater.Start("https://updates.example/ftp/Billiards_Manage_Software/updates/AutoUpdate.xml");
                 AutoUpdater.RunUpdateAsAdmin = true;
                 AutoUpdater.Mandatory = true;
                 AutoUpdater.UpdateMode = Mode.Forced;
                
+                AutoUpdater.ApplicationExitEvent -= AutoUpdater_ApplicationExitEvent;
                 AutoUpdater.ApplicationExitEvent += AutoUpdater_ApplicationExitEvent;
                 ConnectRS232();
                 ConnectRS232_Timer();
