@@ -120,7 +120,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 return true;
             }, (p) =>
             {
-                var UserLoginVM = new LoginWindow().DataContext as LoginWindowViewModels;
+                var UserLoginVM = new LoginWindowViewModels();
                 int Id = DataProvider.Ins.Data.Users.Where(c => c.Id == UserLoginVM.Id_Login).SingleOrDefault().Id;
                 string Admin_Name = DataProvider.Ins.Data.Users.Where(c => c.Id == UserLoginVM.Id_Login).SingleOrDefault().Real_Name;
                 User_Check_Errors AddErr = new User_Check_Errors()
@@ -128,7 +128,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                     Id_Staff = Selected_User_Item.Id,
                     Id_Error = Selected_Error_Item.Error_User.Id,
                     Error_Name = Selected_Error_Item.Error_User.Error_Name,
-                    Error_Price = Selected_Error_Item.Error_User.Error_Price,
+                    Error_Price = Error_Price,
                     Error_Note = Error_Note,
                     Id_Manager = Id,
                     Admin_Name = Admin_Name,

@@ -293,6 +293,10 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 {
                     return false;
                 }
+                if (Selected_User_Item != null && DataProvider.Ins.Data.Users.Where(c => c.Account == Account && c.Id != Selected_User_Item.Id).Count() > 0)
+                {
+                    return false;
+                }
                 return true;
             }, (p) =>
             {
@@ -343,6 +347,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
             End_Time = DateTime.Now.AddHours(0).AddMinutes(0).AddSeconds(0);
             Address = null;
             Salary = null;
+            Non_Working_Day = null;
         }
     }
 }

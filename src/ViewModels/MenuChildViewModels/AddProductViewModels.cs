@@ -183,11 +183,11 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
 
                         var newname = System.IO.Path.Combine(Environment.CurrentDirectory + "\\Images\\",file + timeAfter.ToString());
                       
-                        // Product_Image is set before the copy, so if File.Copy throws (for
+                        // Product_Image is set after the copy, so if File.Copy throws (for
                         // example, a missing Images folder or the same second reused), the form
-                        // still holds the new path.
-                        Product_Image = newname;
+                        // keeps its former path.
                         File.Copy(dialog.FileName, newname);
+                        Product_Image = newname;
                     }
                 }
                 catch (Exception ex)
@@ -320,8 +320,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                 try
                 {
                    
-                    // A new product is always stored inactive (Active = 0), whatever the Active
-                    // checkbox shows.
+                    // A new product is stored active or not as the Active checkbox shows.
                     var purchaseType = new Product_Categorys()
                     {
                         Vn_Product_Name = Vn_Product_Name,
@@ -331,7 +330,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         Quantity = this.Quantity,
                         Product_Image = this.Product_Image,
                         Unit_Product = this.Selected_Unit_Item.Unit_Name,
-                        Active = 0,
+                        Active = (byte)(this.Active ? 1 : 0),
                         Category_Id = this.Selected_Category_Item.Id,
                         Created_Date = DateTime.Now
                     };
@@ -351,8 +350,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
 
 
 
-                    // The display row leaves out Category_Name, so a newly added product shows no
-                    // category until the list is reloaded.
+                    // The display row takes the category's Vn name, as the rows built on load do.
                     var purchaseTypeUpdate = new Cus_Product_Category()
                     {
                         Id = purchaseType.Id,
@@ -362,8 +360,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         Price_Ouput = this.Price_Output,
                         Quantity = this.Quantity,
                         Product_Image = urlOutPut,
+                        Category_Name = this.Selected_Category_Item.Vn_Category_Name,
                         Unit_Product = this.Selected_Unit_Item.Unit_Name,
-                        Active = 0,
+                        Active = (byte)(this.Active ? 1 : 0),
                         Created_Date = DateTime.Now
                     };
                     this.List_Product_Category.Add(purchaseTypeUpdate);
@@ -393,11 +392,11 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
 
             });
 
-            // Edit needs a selected row and at least one name filled. Unlike Add, it does not
-            // check for duplicate names.
+            // Edit needs a selected row, a unit and at least one name filled. Unlike Add, it does
+            // not check for duplicate names.
             Edit_Product_Category = new RelayCommand<Object>((p) =>
             {
-                if (Selected_Item == null)
+                if (Selected_Item == null || this.Selected_Unit_Item == null)
                 {
                     return false;
                 }
@@ -513,7 +512,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                                 Price_Input = item.Price_Input,
 
                             };
-                            if (item.Product_Image != null)
+                            if (!string.IsNullOrEmpty(item.Product_Image))
                             {
                                 purchaseTypeUpdate.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
                             }
@@ -563,7 +562,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                             Price_Input = item.Price_Input,
 
                         };
-                        if (item.Product_Image != null)
+                        if (!string.IsNullOrEmpty(item.Product_Image))
                         {
                             purchaseTypeUpdate.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
                         }

@@ -124,10 +124,10 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                     {
                         Event_Name = Selected_Event_DisCount_Item.Event_Name;
                         // Start_Date and Start_Time are both filled from the one stored
-                        // Start_Date; the add and update paths take the date part of one and only
-                        // the time of day of the other.
-                        Start_Date = (DateTime)Selected_Event_DisCount_Item.Start_Date;
-                        End_Date = (DateTime)Selected_Event_DisCount_Item.End_Date;
+                        // Start_Date; the date fields keep only its date part, since the add and
+                        // update paths add the time of day of the other.
+                        Start_Date = ((DateTime)Selected_Event_DisCount_Item.Start_Date).Date;
+                        End_Date = ((DateTime)Selected_Event_DisCount_Item.End_Date).Date;
                         Start_Time = (DateTime)Selected_Event_DisCount_Item.Start_Date;
                         End_Time = (DateTime)Selected_Event_DisCount_Item.End_Date;
                         // Resolves the stored Event_Type number to one of the two in-memory type

@@ -268,6 +268,11 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 {
                     return false;
                 }
+                // As in Add, no other role may already have the name; the edited role may keep its own.
+                if (DataProvider.Ins.Data.UserRoles.Where(c=>c.Role_Name==Role_Name && c.Id!=Selected_Role_Item.Id).Count()>0)
+                {
+                    return false;
+                }
                 return true;
             }, (p) =>
             {
@@ -279,7 +284,6 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                     MessageBox.Show("Đây là thông tin mặc định. Không được sửa");
                     return;
                 }
-                // The name is changed here without the duplicate check that Add uses.
                 item.Role_Name = Role_Name;
                 item.Module_Access = Get_Module_Access();
 
