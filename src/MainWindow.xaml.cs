@@ -72,7 +72,14 @@ namespace Billiards_Manage_Software
                 // and restarts itself again.
                 startInfo.UseShellExecute = true;
                 startInfo.Arguments = "restart";
-                Process.Start(startInfo);
+                // Declining the elevation prompt throws; this instance then ends all the same.
+                try
+                {
+                    Process.Start(startInfo);
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                }
                 Application.Current.Shutdown();
                 return;
             }

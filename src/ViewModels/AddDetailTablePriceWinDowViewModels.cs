@@ -85,9 +85,18 @@ namespace Billiards_Manage_Software.ViewModels
                         Price = Price
                     };
                     // The row is saved first and added to the visible list only after SaveChanges
-                    // succeeds. On failure the message is shown and the list stays unchanged.
+                    // succeeds. On failure the row leaves the shared context, so no later save
+                    // retries it, the message is shown and the list stays unchanged.
                     DataProvider.Ins.Data.Table_Detail_Prices.Add(NewTablePrice);
-                    DataProvider.Ins.Data.SaveChanges();
+                    try
+                    {
+                        DataProvider.Ins.Data.SaveChanges();
+                    }
+                    catch
+                    {
+                        DataProvider.Ins.Data.Table_Detail_Prices.Remove(NewTablePrice);
+                        throw;
+                    }
                     List_Detail_Table_Price.Add(NewTablePrice);
                 }
                 catch (Exception ex)

@@ -106,7 +106,17 @@ namespace Billiards_Manage_Software.ViewModels
 
 
                 DataProvider.Ins.Data.Suppliers.Add(st);
-                DataProvider.Ins.Data.SaveChanges();
+                try
+                {
+                    DataProvider.Ins.Data.SaveChanges();
+                }
+                catch (Exception)
+                {
+                    // A failed save leaves the shared context, so no later save retries it; the
+                    // form keeps its text and the list stays as it was.
+                    DataProvider.Ins.Data.Suppliers.Remove(st);
+                    return;
+                }
                 // The saved entity is added to the list so the grid shows it without reloading;
                 // its Id comes from the save.
                 List_Supplier.Add(st);
@@ -134,7 +144,18 @@ namespace Billiards_Manage_Software.ViewModels
                 s.Suppiler_Note = Supplier_Note;
 
                
-                DataProvider.Ins.Data.SaveChanges();
+                try
+                {
+                    DataProvider.Ins.Data.SaveChanges();
+                }
+                catch (Exception)
+                {
+                    // The stored values come back, so no later save retries the failed edit; the
+                    // form keeps its text.
+                    DataProvider.Ins.Data.Entry(s).CurrentValues.SetValues(DataProvider.Ins.Data.Entry(s).OriginalValues);
+                    DataProvider.Ins.Data.Entry(s).State = System.Data.Entity.EntityState.Unchanged;
+                    return;
+                }
 
                 // Clearing the form does not clear Selected_Item, so Edit and Delete stay enabled.
                 Supplier_Name = null;
@@ -146,7 +167,17 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 var te = DataProvider.Ins.Data.Suppliers.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
                 DataProvider.Ins.Data.Suppliers.Remove(te);
-                DataProvider.Ins.Data.SaveChanges();
+                try
+                {
+                    DataProvider.Ins.Data.SaveChanges();
+                }
+                catch (Exception)
+                {
+                    // The supplier is kept, so no later save retries the failed removal; the form
+                    // and the list stay as they were.
+                    DataProvider.Ins.Data.Suppliers.Attach(te);
+                    return;
+                }
                 Supplier_Name = null;
                 Supplier_Phone = null;
                 Supplier_Address = null;

@@ -57,6 +57,7 @@ namespace Billiards_Manage_Software.ViewModels
                 ResetAllInput();
                 LoginWindow z = new LoginWindow();
                 var t = z.DataContext;
+                z.Close();
 
                 List_User_Sales = new ObservableCollection<User>(Models.DataProvider.Ins.Data.Users.Where(c => (c.Role == 3 ||c.Role==1 || c.Role == 2)));
             });
@@ -74,6 +75,8 @@ namespace Billiards_Manage_Software.ViewModels
                 DateTime Current_DateTime = Convert.ToDateTime(DateTime.Now.ToShortDateString(), cultureInfo.DateTimeFormat);
                 DateTime Start_DateTime = Current_DateTime + clubInfo.Start_Time.Value.TimeOfDay;
                 DateTime End_DateTime = Convert.ToDateTime(DateTime.Now, cultureInfo.DateTimeFormat);
+                // Before today's opening time the shift began the day before.
+                if (Start_DateTime > End_DateTime) Start_DateTime = Start_DateTime.AddDays(-1);
 
                 int Money = 0;
                 int USD_Money = 0;
@@ -113,13 +116,14 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        USD_Money += ouput_Order.Product_Price.Value;
+                        USD_Money += ouput_Order.Product_Price.GetValueOrDefault();
                     }
                 }
                 string Password = (p as PasswordBox).Password;
 
                 LoginWindow login_Window = new LoginWindow();
                 LoginWindowViewModels _VM = login_Window.DataContext as LoginWindowViewModels;
+                login_Window.Close();
                 int? id;
                 string name;
                 if (_VM.Id_Sale == null)

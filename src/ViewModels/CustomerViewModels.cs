@@ -84,9 +84,8 @@ namespace Billiards_Manage_Software.ViewModels
                     Display_Name = Selected_Item.Display_Name;
                     Real_Name = Selected_Item.Real_Name;
                     Number_Phone = Selected_Item.Number_Phone;
-                    // .Value throws when the stored birth date is null, so selecting such a
-                    // customer fails here after the earlier fields are already copied.
-                    Date_Of_Birth = Selected_Item.Date_Of_Birth.Value;
+                    // A customer stored without a birth date shows today's date, as a new one does.
+                    Date_Of_Birth = Selected_Item.Date_Of_Birth ?? DateTime.Now;
                     Discount = Selected_Item.Discount;
                     Discount_Product = Selected_Item.Discount_Product;
                     Accumulate = Selected_Item.Accumulate;

@@ -86,5 +86,18 @@ namespace Billiards_Manage_Software.Tests
             Assert.Equal(new[] { "1 Nguyễn Văn An Thu ngân 3", "2 Nguyễn Văn An Thu ngân 5" },
                 vm.List_Accumulates.Select(a => a.Stt + " " + a.Customer_Name + " " + a.Staff_Name + " " + a.Accumulate.A_Current));
         }
+
+        [Fact]
+        public void SelectingACustomerWithNoBirthDateFillsTheFormAndHistory()
+        {
+            FakeContext data = FakeContext.Install();
+            data.Customers.Add(new Customer { Id = 3, Real_Name = "Phạm Lan", Number_Phone = "0903", Discount = 5 });
+            data.Users.Add(new User { Id = 4, Real_Name = "Thu ngân" });
+            data.Accumulates.Add(new Accumulate { Id = 1, Id_Customer = 3, Id_Staff = 4, A_Current = 2 });
+            CustomerViewModels vm = Loaded(data);
+            vm.Selected_Item = vm.List_Customers.Single(c => c.Id == 3);
+            Assert.Equal((byte?)5, vm.Discount);
+            Assert.Equal("Thu ngân", Assert.Single(vm.List_Accumulates).Staff_Name);
+        }
     }
 }

@@ -76,6 +76,30 @@ namespace Billiards_Manage_Software.Tests
             Assert.Empty(vm.List_Supplier);
         }
 
+        private class RefusingContext : FakeContext
+        {
+            public override int SaveChanges() { throw new System.Data.Entity.Infrastructure.DbUpdateException(); }
+        }
+
+        /// <summary>
+        /// A removal the database refuses ends nothing and leaves the supplier in the context.
+        /// </summary>
+        [Fact]
+        public void ARefusedSupplierDeleteKeepsTheSupplier()
+        {
+            FakeContext data = new RefusingContext();
+            DataProvider.Ins.Data = data;
+            Supplier supplier = new Supplier { Id = 1, Supplier_Name = "A", Supplier_Phone = "0901" };
+            data.Suppliers.Add(supplier);
+            AddSuplierViewModels vm = new AddSuplierViewModels();
+            vm.WindowLoaded.Execute(null);
+
+            vm.Selected_Item = supplier;
+            vm.Delete_Unit_Command.Execute(null);
+            Assert.Same(supplier, Assert.Single(data.Suppliers));
+            Assert.Single(vm.List_Supplier);
+        }
+
         [Fact]
         public void ASupplierPhoneAlreadyStoredCanNotBeAddedAgain()
         {

@@ -233,6 +233,7 @@ namespace Billiards_Manage_Software.ViewModels.ProductChildViewModels
                 // otherwise.
                 LoginWindow login = new LoginWindow();
                 LoginWindowViewModels viewmd = login.DataContext as LoginWindowViewModels;
+                login.Close();
                 string Staff_Name = viewmd.Id_Sale != null ? viewmd.Name_Sale : viewmd.Name_Login;
                 int? Staff_Id = viewmd.Id_Sale != null ? viewmd.Id_Sale : viewmd.Id_Login;
                 // Matches the typed name against either the Korean or the Vietnamese product name.
