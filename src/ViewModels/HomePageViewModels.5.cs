@@ -20,8 +20,8 @@ namespace Billiards_Manage_Software.ViewModels
                 var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(x => x.Id == Table_Item.Id).FirstOrDefault();
                 var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
                 var Counter = 0;
-                // Each call starts its own timer. DispatcherTimer ticks on the UI thread, so bound
-                // properties can be set directly.
+                // Each call starts the table's timer, in place of an earlier one (Keep_Timer).
+                // DispatcherTimer ticks on the UI thread, so bound properties can be set directly.
                 var timer = new DispatcherTimer();
                 timer.Interval = TimeSpan.FromMinutes(1);
                 timer.Tick += delegate
@@ -39,8 +39,8 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        // Every rule writes Table_Game_Money, so the last rule in the list decides
-                        // this tick's value.
+                        // The first rule whose window holds the current time decides this tick's
+                        // value.
                         foreach (var item in _Get_Detail_Prices)
                         {
 
@@ -111,6 +111,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     var priceAdjusted = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
                                     Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + priceAdjusted;
                                 }
+                                break;
                             }
                             else
                             {
@@ -132,6 +133,7 @@ namespace Billiards_Manage_Software.ViewModels
                 };
 
                 timer.Start();
+                Keep_Timer(timer, Table_Item.Id);
 
             }
             else
@@ -146,11 +148,13 @@ namespace Billiards_Manage_Software.ViewModels
 
                         Table_Item.Table_Status = "Bàn trống";
                         Check_Table_Start.End_Time = DateTime.Now;
+                        List_Timer.Where(x => Convert.ToInt32(x.Tag) == Table_Item.Id).ToList().ForEach(x => { x.Stop(); List_Timer.Remove(x); });
 
                         
-                        // Closing replaces the running total with minutes × unit price. With zero
-                        // minutes, the stored price is left unchanged.
-                        if (Check_Table_Start.Count_Minutes > 0)
+                        // For a type without time rules, closing replaces the running total with
+                        // minutes × unit price. With zero minutes or with rules, the stored price
+                        // is left unchanged.
+                        if (Check_Table_Start.Count_Minutes > 0 && !DataProvider.Ins.Data.Table_Detail_Prices.Any(c => c.Id_Table == Table_Item.Id_Table_Type))
                         {
                             Check_Table_Start.Price_Game = Check_Table_Start.Count_Minutes * Table_Item.Table_Price_Unit;
                             

@@ -31,7 +31,7 @@ namespace Billiards_Manage_Software.ViewModels
                 if (Check_Order_Game.Count == 0)
                 {
                     var Checking_Id = Cus_Table_Model.Where(c => c.Id == Id_Table).FirstOrDefault();
-                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id_Table_Type == Checking_Id.Id_Table_Type);
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Checking_Id.Id);
                     var P = new Game_Orders
                     {
                         Id_Table = Checking_Id.Id,
@@ -62,7 +62,7 @@ namespace Billiards_Manage_Software.ViewModels
                     var alone = TimeSpan.FromMinutes(Counter);
                     Check_Time = alone.ToString(@"hh\:mm");
                     Check_Table_Right_Time.Table_Timer = Check_Time;
-                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id_Table_Type == Check_Table_Right_Time.Id_Table_Type);
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Check_Table_Right_Time.Id);
                     var Price_Unit = Check_Table_Right_Time.Table_Price_Unit;
                     Timer_Table_ColCounter(Counter, null, EventArgs.Empty, Price_Unit, Check_Price_Table, Table_Name, Check_Table_Start, Check_Table_Right_Time);
                 }
@@ -74,7 +74,7 @@ namespace Billiards_Manage_Software.ViewModels
         /// <summary>
         /// Starts a one-minute DispatcherTimer for a new order. Each tick is one minute of play:
         /// the display advances by a minute, the charge is recomputed and the order is saved.
-        /// The timer is never stopped here, so it keeps firing for as long as the application runs.
+        /// The timer is kept in List_Timer, so stopping the table's game stops it.
         /// </summary>
         void Timer_Table_Col(Game_Orders _Check_Game_Order, Table Check_Price_Table)
         {
@@ -86,6 +86,7 @@ namespace Billiards_Manage_Software.ViewModels
 
             _t.Tick += new EventHandler(Timer_Tick);
             _t.Start();
+            Keep_Timer(_t, _Check_Game_Order.Id_Table.Value);
             void Timer_Tick(object sender, EventArgs e)
             {
 
@@ -135,8 +136,8 @@ namespace Billiards_Manage_Software.ViewModels
                             }
                         }
 
-                        // Every window is tested in turn and each one overwrites Table_Game_Money,
-                        // so the result comes from the last window in the list.
+                        // Windows are tested in turn; the first one that holds the current time
+                        // sets Table_Game_Money and ends the loop.
                         if (Check_Current_IsValid >= Time_Ten && Check_Current_IsValid <= Time_Eleven)
                         {
 
@@ -178,6 +179,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
                                 Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
                             }
+                            break;
                         }
                         else
                         {
@@ -283,6 +285,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
                                 Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
                             }
+                            break;
                         }
                         else
                         {
@@ -302,6 +305,7 @@ namespace Billiards_Manage_Software.ViewModels
             }
             _t.Tick += new EventHandler(Timer_Tick);
             _t.Start();
+            Keep_Timer(_t, Check_Table_Start.Id_Table.Value);
         }
         #endregion
 

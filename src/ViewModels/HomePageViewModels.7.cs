@@ -24,6 +24,7 @@ namespace Billiards_Manage_Software.ViewModels
             // The counter resumes from the order's saved minutes, so a restarted table continues
             // from its stored play time rather than from zero.
             Counter = _Check_Game_Order.Count_Minutes.Value;
+            Table_Item = Home_Table_List.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
             Check_Price_Table = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Tables.Where(c => c.Id == Table_Item.Id_Table).SingleOrDefault();
             // Table_Price is the per-minute rate.
             Price_Unit = Check_Price_Table.Table_Price.Value;
@@ -45,8 +46,8 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 else
                 {
-                    // Every rule writes Table_Game_Money, so when there are several rules the last
-                    // one in the list sets the value.
+                    // The first rule whose window holds the current time sets Table_Game_Money
+                    // and ends the loop; with none, the table price is added.
                     foreach (var item in Detail_Price_List)
                     {
                         var dt1 = item.Start_Time.TimeOfDay;
@@ -105,6 +106,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 var Plus_Price = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
                                 Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Plus_Price;
                             }
+                            break;
                         }
                         else
                         {
@@ -121,6 +123,7 @@ namespace Billiards_Manage_Software.ViewModels
             // Each one-minute tick adds one minute to Counter.
             Table_Timer.Interval = new TimeSpan(0, 1, 0);
             Table_Timer.Start();
+            Keep_Timer(Table_Timer, Table_Item.Id);
         }
         #endregion Event Timer
 
@@ -187,12 +190,13 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 else
                 {
-                    // Once no event row exists, this order's paused timers are taken out of the
-                    // list. Each timer is matched by the order Id held in its Tag.
+                    // Once no event row exists, this order's paused timers are stopped and taken
+                    // out of the list. Each timer is matched by the order Id held in its Tag.
                     foreach (var item in List_Counter_Paused_Timmer.ToList())
                     {
                         if (Convert.ToInt32(item.Tag) == Check_Table_Start.Id)
                         {
+                            item.Stop();
                             List_Counter_Paused_Timmer.Remove(item);
                         }
                     }
@@ -225,7 +229,7 @@ namespace Billiards_Manage_Software.ViewModels
             }
             DispatcherTimer Check_Paused_Timer = new DispatcherTimer();
             // This handler works the same way as the one in Call_Timer_Check_Paused: it saves the
-            // paused count every minute and removes its timer once no event row exists.
+            // paused count every minute and stops and removes its timer once no event row exists.
             Check_Paused_Timer.Tick += (c, e) =>
             {
                 Counter_Paused_Time++;
@@ -241,6 +245,7 @@ namespace Billiards_Manage_Software.ViewModels
                     {
                         if (Convert.ToInt32(item.Tag) == Check_Table_Start.Id)
                         {
+                            item.Stop();
                             List_Counter_Paused_Timmer.Remove(item);
                         }
                     }
