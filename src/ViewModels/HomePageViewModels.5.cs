@@ -148,7 +148,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                         Table_Item.Table_Status = "Bàn trống";
                         Check_Table_Start.End_Time = DateTime.Now;
-                        List_Timer.Where(x => Convert.ToInt32(x.Tag) == Table_Item.Id).ToList().ForEach(x => { x.Stop(); List_Timer.Remove(x); });
+                        Stop_Table_Timer(Table_Item.Id);
 
                         
                         // For a type without time rules, closing replaces the running total with

@@ -225,15 +225,21 @@ namespace Billiards_Manage_Software.ViewModels
             Table_Timer?.Stop();
         }
 
-        // Keeps Timer in List_Timer as the table's only play timer: an earlier one is stopped and
-        // dropped, and the stop paths find this one by its Tag.
-        private void Keep_Timer(DispatcherTimer Timer, int Id_Table)
+        // Stops the table's play timers and drops them from List_Timer.
+        private void Stop_Table_Timer(int Id_Table)
         {
             foreach (var x in List_Timer.Where(x => Convert.ToInt32(x.Tag) == Id_Table).ToList())
             {
                 x.Stop();
                 List_Timer.Remove(x);
             }
+        }
+
+        // Keeps Timer in List_Timer as the table's only play timer: an earlier one is stopped and
+        // dropped, and the stop paths find this one by its Tag.
+        private void Keep_Timer(DispatcherTimer Timer, int Id_Table)
+        {
+            Stop_Table_Timer(Id_Table);
             Timer.Tag = Id_Table;
             List_Timer.Add(Timer);
         }
