@@ -47,7 +47,7 @@ namespace Billiards_Manage_Software
                 // The zone is fixed by its Windows id, not taken from the machine's own setting.
                 TimeZoneInfo tzi = TimeZoneInfo.FindSystemTimeZoneById("SE Asia Standard Time");
                 DateTime dt = TimeZoneInfo.ConvertTimeFromUtc(UTC_NOW, tzi);
-                dt.AddSeconds(5);
+                dt = dt.AddSeconds(5);
                 return dt;
             }
             catch (Exception)
