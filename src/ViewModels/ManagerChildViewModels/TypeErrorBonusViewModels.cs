@@ -149,16 +149,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 // it is shown.
                 DataProvider.Ins.Data.SaveChanges();
 
-                // Stt continues the per-type numbers after the highest listed, e.g. with "1-1" and
-                // "1-3" listed a new penalty gets "1-4". Color follows the type, as on load.
-                var item = new Cus_Error_Bonus()
-                {
-                    Error_User = error,
-                    Stt = Selected_Type_Error_Bonus_Item.Id.ToString() + "-" + ((List_Cust_Error_Bonus.Where(c => c.Type == Selected_Type_Error_Bonus_Item.Id).Select(c => int.Parse(c.Stt.Substring(2))).DefaultIfEmpty(0).Max()) + 1).ToString(),
-                    Color = Selected_Type_Error_Bonus_Item.Id == 1 ? System.Windows.Media.Colors.Red : System.Windows.Media.Colors.Green,
-                    Type = (byte)Selected_Type_Error_Bonus_Item.Id
-                };
-                List_Cust_Error_Bonus.Add(item);
+                List_Cust_Error_Bonus.Add(New_Error_Row(error));
                 ResetAllInput();
             });
 
@@ -188,13 +179,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 // A row whose type changes is replaced by one numbered and coloured as Add builds
                 // it, so the list shows the new type and selecting it again does not restore the old one.
                 if (Selected_Error_Item.Type != error.Type.Value)
-                    List_Cust_Error_Bonus[List_Cust_Error_Bonus.IndexOf(Selected_Error_Item)] = new Cus_Error_Bonus()
-                    {
-                        Error_User = error,
-                        Stt = error.Type.ToString() + "-" + ((List_Cust_Error_Bonus.Where(c => c.Type == error.Type).Select(c => int.Parse(c.Stt.Substring(2))).DefaultIfEmpty(0).Max()) + 1).ToString(),
-                        Color = error.Type == 1 ? System.Windows.Media.Colors.Red : System.Windows.Media.Colors.Green,
-                        Type = error.Type.Value
-                    };
+                    List_Cust_Error_Bonus[List_Cust_Error_Bonus.IndexOf(Selected_Error_Item)] = New_Error_Row(error);
 
                 DataProvider.Ins.Data.SaveChanges();
                 ResetAllInput();
@@ -221,6 +206,20 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
         /// Clears Selected_Error_Item last, after the fields, because setting it to null does not
         /// refill them.
         /// </summary>
+        // The list row for a stored entry: Stt continues its type's numbers after the highest
+        // listed, e.g. with "1-1" and "1-3" listed a new penalty gets "1-4". Color follows the
+        // type, as on load.
+        Cus_Error_Bonus New_Error_Row(Error_Users error)
+        {
+            return new Cus_Error_Bonus()
+            {
+                Error_User = error,
+                Stt = error.Type.ToString() + "-" + ((List_Cust_Error_Bonus.Where(c => c.Type == error.Type).Select(c => int.Parse(c.Stt.Substring(2))).DefaultIfEmpty(0).Max()) + 1).ToString(),
+                Color = error.Type == 1 ? System.Windows.Media.Colors.Red : System.Windows.Media.Colors.Green,
+                Type = error.Type.Value
+            };
+        }
+
         public void ResetAllInput()
         {
             Error_Name = null;
