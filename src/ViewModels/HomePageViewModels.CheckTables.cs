@@ -8,7 +8,7 @@ namespace Billiards_Manage_Software.ViewModels
 {
     public partial class HomePageViewModels : BaseViewModels
     {
-        private async System.Threading.Tasks.Task _checkTableIdle()
+        private async System.Threading.Tasks.Task _checkTablesPlaying()
         {
             await System.Threading.Tasks.Task.Run(() =>
             {
@@ -208,7 +208,7 @@ namespace Billiards_Manage_Software.ViewModels
             });
         }
 
-        private async System.Threading.Tasks.Task _checkEvolute()
+        private async System.Threading.Tasks.Task _checkTablesPlayingLessPaused()
         {
             await System.Threading.Tasks.Task.Run(() =>
             {

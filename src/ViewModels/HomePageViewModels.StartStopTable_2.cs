@@ -25,7 +25,7 @@ namespace Billiards_Manage_Software.ViewModels
         /// restarts the timer from the stored minutes. Otherwise it stops the game, and discards it
         /// if it is short and has no unpaid output orders.
         /// </summary>
-        private void nn(Button p)
+        private void StartStopTable_2(Button p)
         {
             DispatcherTimer dt = default(DispatcherTimer);
             //Start Game

@@ -78,9 +78,9 @@ namespace Billiards_Manage_Software.ViewModels
             Ended_Foreground = Brushes.Red;
             Started_Cart_Foreground = 1f;
             Default_Cart_Foreground = 0.3f;
-            WindowLoaded = new RelayCommand<object>((p) => { return true; }, (p) => { nk(p); });
+            WindowLoaded = new RelayCommand<object>((p) => { return true; }, (p) => { Load_Home_Page(p); });
             Click_Start_Stop_Command = new RelayCommand<Button>((p) => { return p != null; }, (p) => { StartStopTable(p); });
-            Click_Start_Stop_Command_2 = new RelayCommand<Button>((p) => { return p != null; }, (p) => { nn(p); });
+            Click_Start_Stop_Command_2 = new RelayCommand<Button>((p) => { return p != null; }, (p) => { StartStopTable_2(p); });
             OutOrdersCommand = new RelayCommand<object>((p) => { return true; }, (p) => { Check_Money_Out(); });
             // Pauses the running game of the table in the button's Tag: its Event_Register row
             // (Id_Customer = game Id) gets Id_Event 1 and counts the paused minutes in Id_Staff.
@@ -244,7 +244,7 @@ namespace Billiards_Manage_Software.ViewModels
             List_Timer.Add(Timer);
         }
 
-        private void nk(object p)
+        private void Load_Home_Page(object p)
         {
             try
             {

@@ -102,12 +102,12 @@ namespace Billiards_Manage_Software.ViewModels
             });
 
             // Enabled only while at least one order is selected.
-            Transform_Table_Command = new RelayCommand<object>((p)=> { if(List_Game_Orders.SelectedItems.Count ==0) { return false; } return true; }, pr);
+            Transform_Table_Command = new RelayCommand<object>((p)=> { if(List_Game_Orders.SelectedItems.Count ==0) { return false; } return true; }, Transform_Table);
            
 
         }
 
-        async void pr (object p)
+        async void Transform_Table(object p)
         {
             try
             {
