@@ -223,14 +223,6 @@ namespace Billiards_Manage_Software.Models
                 OnPropertyChanged(nameof(Type));
             }
         }
-        /// <summary>
-        /// Another name for Id.
-        /// </summary>
-        public int Id_Table
-        {
-            get => Id;
-            set => Id = value;
-        }
         public string Step
         {
             get => _Step;

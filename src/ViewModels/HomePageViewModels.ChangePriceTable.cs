@@ -12,13 +12,13 @@ namespace Billiards_Manage_Software.ViewModels
     {
         public void Change_Price_Table(int Id_Table)
         {
-            var Table_Item = Price_Tables.Where(c => c.Id == Id_Table).FirstOrDefault();
+            var Table_Item = List_Table_Item.Where(c => c.Id == Id_Table).FirstOrDefault();
 
             if (Table_Item.Table_Status == "Đã mở bàn")
             {
                 DataProvider.Ins.Data.SaveChanges();
                 var Check_Price_Table = DataProvider.Ins.Data.Tables.Where(x => x.Id == Table_Item.Id).FirstOrDefault();
-                var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
+                var _Check_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
                 var Counter = 0;
                 // Each call starts the table's timer, in place of an earlier one (Keep_Timer).
                 // DispatcherTimer ticks on the UI thread, so bound properties can be set directly.
@@ -138,7 +138,7 @@ namespace Billiards_Manage_Software.ViewModels
             }
             else
             {
-                var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id_Table && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
+                var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Table_Item.Id && c.End_Time == null).OrderByDescending(c => c.Id).FirstOrDefault();
                 var Get_Role = DataProvider.Ins.Data.Users.Where(c => c.Id == Id_User).FirstOrDefault();
             
                 // Only these three roles can close a table. For any other role, the table stays

@@ -12,7 +12,7 @@ namespace Billiards_Manage_Software.ViewModels
         {
             await System.Threading.Tasks.Task.Run(() =>
             {
-                foreach (Cus_Table_Home Table_Item in TableList)
+                foreach (Cus_Table_Home Table_Item in List_Table_Item)
                 {
                     // Trims the timer text down to its last character and stores that as the
                     // table's count.
@@ -212,7 +212,7 @@ namespace Billiards_Manage_Software.ViewModels
         {
             await System.Threading.Tasks.Task.Run(() =>
             {
-                foreach (Cus_Table_Home Table_Item in TableList)
+                foreach (Cus_Table_Home Table_Item in List_Table_Item)
                 {
                     var Counter = 0;
                     var Last_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(x => x.Id_Table == Table_Item.Id && x.End_Time == null)
@@ -371,7 +371,7 @@ namespace Billiards_Manage_Software.ViewModels
         private async System.Threading.Tasks.Task _checkTable(int Id_Table)
         {
             // Table_Item is null if no table has this Id, and the next line then throws.
-            var Table_Item = TableList.FirstOrDefault(c => c.Id == Id_Table);
+            var Table_Item = List_Table_Item.FirstOrDefault(c => c.Id == Id_Table);
 
             CountTimers[Table_Item.Id] = Table_Item.Table_Timer.Remove(0, Table_Item.Table_Timer.Length - 1);
 

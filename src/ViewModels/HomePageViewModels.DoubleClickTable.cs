@@ -30,7 +30,7 @@ namespace Billiards_Manage_Software.ViewModels
                 var Check_Order_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table).Where(c => c.End_Time == null).OrderBy(c => c.Id).ToList();
                 if (Check_Order_Game.Count == 0)
                 {
-                    var Checking_Id = Cus_Table_Model.Where(c => c.Id == Id_Table).FirstOrDefault();
+                    var Checking_Id = List_Table_Item.Where(c => c.Id == Id_Table).FirstOrDefault();
                     var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Checking_Id.Id);
                     var P = new Game_Orders
                     {
@@ -53,7 +53,7 @@ namespace Billiards_Manage_Software.ViewModels
                     int Counter = 0;
                     string Check_Time;
                     var Check_Table_Start = Check_Order_Game.FirstOrDefault(c => c.Id_Table == Id_Table);
-                    var Check_Table_Right_Time = Cus_Table_Model.FirstOrDefault(c => c.Id == Check_Table_Start.Id_Table);
+                    var Check_Table_Right_Time = List_Table_Item.FirstOrDefault(c => c.Id == Check_Table_Start.Id_Table);
 
                     // Minutes elapsed since the order started, rounded to the nearest minute; the
                     // resumed timer counts on from this value. Example: started 95.6 minutes ago
@@ -82,7 +82,7 @@ namespace Billiards_Manage_Software.ViewModels
             DispatcherTimer _t = new DispatcherTimer();
             _t.Interval = new TimeSpan(0, 1, 0);
             int Counter = 0, Price_Unit = Check_Price_Table.Table_Price.Value, Unit_Calculator = default(int);
-            var Table_Item = Cus_Table_Model.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
+            var Table_Item = List_Table_Item.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
 
             _t.Tick += new EventHandler(Timer_Tick);
             _t.Start();

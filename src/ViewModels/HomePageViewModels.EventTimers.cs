@@ -24,8 +24,8 @@ namespace Billiards_Manage_Software.ViewModels
             // The counter resumes from the order's saved minutes, so a restarted table continues
             // from its stored play time rather than from zero.
             Counter = _Check_Game_Order.Count_Minutes.Value;
-            Table_Item = Home_Table_List.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
-            Check_Price_Table = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Tables.Where(c => c.Id == Table_Item.Id_Table).SingleOrDefault();
+            Table_Item = List_Table_Item.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
+            Check_Price_Table = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Tables.Where(c => c.Id == Table_Item.Id).SingleOrDefault();
             // Table_Price is the per-minute rate.
             Price_Unit = Check_Price_Table.Table_Price.Value;
             // The old timer is cleared first so a table does not end up with two tick handlers
@@ -130,7 +130,7 @@ namespace Billiards_Manage_Software.ViewModels
         #region Event Chuyển Màu Kêu Món
         public void Call_Blink(int Id_Table)
         {
-            var Table_Item = Home_Table_List.Where(c => c.Id == Id_Table).SingleOrDefault();
+            var Table_Item = List_Table_Item.Where(c => c.Id == Id_Table).SingleOrDefault();
             // Tables calling for service alternate between red and their own background every 200
             // ms.
             var New_Call = (SolidColorBrush)(new BrushConverter().ConvertFrom("#DB0000"));
@@ -172,7 +172,7 @@ namespace Billiards_Manage_Software.ViewModels
         {
             // Only the table's open order (End_Time null) is read, as an untracked snapshot.
             var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
-            var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
+            var Table_Item = List_Table_Item.FirstOrDefault(x => x.Id == Id_Table);
             // Id_Staff of the game's event row is the running count of paused minutes.
             var Counter_Paused_Time = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Check_Table_Start.Id).Select(c => c.Id_Staff).FirstOrDefault();
             Call_Blink(Id_Table);
@@ -214,7 +214,7 @@ namespace Billiards_Manage_Software.ViewModels
         public void Call_Timer_Paused(int Id_Table, DispatcherTimer Timer_Table, DispatcherTimer Timer_Delay)
         {
             var Check_Table_Start = DataProvider.Ins.Data.Game_Orders.AsNoTracking().Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
-            var Table_Item = Home_Table_List.FirstOrDefault(x => x.Id == Id_Table);
+            var Table_Item = List_Table_Item.FirstOrDefault(x => x.Id == Id_Table);
             var Counter_Paused_Time = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Check_Table_Start.Id).Select(c => c.Id_Staff).FirstOrDefault();
             Call_Blink(Id_Table);
             // The play timer and the delay timer are stopped before pause counting starts, so no

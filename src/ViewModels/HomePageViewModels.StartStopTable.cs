@@ -105,7 +105,7 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 // SingleOrDefault throws if two screen items share an id. A missing item gives
                 // null, and the first member access on it lands in the outer catch.
-                Cus_Table_Home Table_Item = List_Table_Item.Where(c => c.Id_Table == Id_Table).SingleOrDefault();
+                Cus_Table_Home Table_Item = List_Table_Item.Where(c => c.Id == Id_Table).SingleOrDefault();
 
                 try
                 {

@@ -24,11 +24,6 @@ namespace Billiards_Manage_Software.ViewModels
             get { return _List_Table_Item; }
             set { _List_Table_Item = value; OnPropertyChanged("List_Table_Item"); }
         }
-        // The home page's tiles, one per table.
-        public ObservableCollection<Cus_Table_Home> TableList => List_Table_Item;
-        public ObservableCollection<Cus_Table_Home> Home_Table_List => List_Table_Item;
-        public ObservableCollection<Cus_Table_Home> Cus_Table_Model => List_Table_Item;
-        public ObservableCollection<Cus_Table_Home> Price_Tables => List_Table_Item;
         public ObservableCollection<Ouput_Orders> MoneyOuput { get; set; }
         public int? Total_Money_Out_Put
         {
