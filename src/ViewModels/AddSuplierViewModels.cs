@@ -165,8 +165,8 @@ namespace Billiards_Manage_Software.ViewModels
             });
             Delete_Unit_Command = new RelayCommand<Object>((p) => { if (Selected_Item == null) return false; return true; }, (p) =>
             {
-                var te = DataProvider.Ins.Data.Suppliers.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
-                DataProvider.Ins.Data.Suppliers.Remove(te);
+                var supplier = DataProvider.Ins.Data.Suppliers.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
+                DataProvider.Ins.Data.Suppliers.Remove(supplier);
                 try
                 {
                     DataProvider.Ins.Data.SaveChanges();
@@ -175,7 +175,7 @@ namespace Billiards_Manage_Software.ViewModels
                 {
                     // The supplier is kept, so no later save retries the failed removal; the form
                     // and the list stay as they were.
-                    DataProvider.Ins.Data.Suppliers.Attach(te);
+                    DataProvider.Ins.Data.Suppliers.Attach(supplier);
                     return;
                 }
                 Supplier_Name = null;

@@ -55,16 +55,16 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 This_Window = p as Window;
                 ResetAllInput();
-                LoginWindow z = new LoginWindow();
-                var t = z.DataContext;
-                z.Close();
+                LoginWindow login_Window = new LoginWindow();
+                var t = login_Window.DataContext;
+                login_Window.Close();
 
                 List_User_Sales = new ObservableCollection<User>(Models.DataProvider.Ins.Data.Users.Where(c => (c.Role == 3 ||c.Role==1 || c.Role == 2)));
             });
             CheckOut_Command = new RelayCommand<object>((p) =>
             { 
-                string xx = (p as PasswordBox).Password;
-                if (Selected_User_Sale_Item == null || string.IsNullOrEmpty(xx)) return false;
+                string Password = (p as PasswordBox).Password;
+                if (Selected_User_Sale_Item == null || string.IsNullOrEmpty(Password)) return false;
                 if (string.IsNullOrEmpty(Current_Money.ToString())) return false;
 
                 return true;
@@ -79,7 +79,7 @@ namespace Billiards_Manage_Software.ViewModels
                 if (Start_DateTime > End_DateTime) Start_DateTime = Start_DateTime.AddDays(-1);
 
                 int Money = 0;
-                int USD_Money = 0;
+                int Wallet_Money = 0;
                 int Minus = 0;
                 int Plus = 0;
                 int Price_Orders=0;
@@ -101,7 +101,7 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        USD_Money += game_Order.Price_Game.Value;
+                        Wallet_Money += game_Order.Price_Game.Value;
                     }
                 }
                 ObservableCollection<Ouput_Orders> Ouput_Orders = new ObservableCollection<Ouput_Orders>(Models.DataProvider.Ins.Data.Ouput_Orders.Where(c =>c.Paid_Date >= Start_DateTime && c.Paid_Date <= End_DateTime));
@@ -116,7 +116,7 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        USD_Money += ouput_Order.Product_Price.GetValueOrDefault();
+                        Wallet_Money += ouput_Order.Product_Price.GetValueOrDefault();
                     }
                 }
                 string Password = (p as PasswordBox).Password;
@@ -158,7 +158,7 @@ namespace Billiards_Manage_Software.ViewModels
                     {
                         Id_Staff = id,
                         Computer_Current_Money = (Money-Price_Orders),
-                        Computer_Wallet_Money = USD_Money,
+                        Computer_Wallet_Money = Wallet_Money,
                         Created_Date = DateTime.Now,
                         Lost_Money = Minus,
                         Excess_Money = Plus,

@@ -103,8 +103,8 @@ namespace Billiards_Manage_Software.ViewModels
                 if (login_VM.Id_Sale == null)
                 {
                     login_VM.Module_Access = 6;
-                    UserControlBilliards.ProductUC mainWindow = new UserControlBilliards.ProductUC();
-                    login_VM.Open_Element_Affter_Login_Success = mainWindow;
+                    UserControlBilliards.ProductUC productUC = new UserControlBilliards.ProductUC();
+                    login_VM.Open_Element_Affter_Login_Success = productUC;
                     login.ShowDialog();
                 }
                 else
@@ -146,9 +146,9 @@ namespace Billiards_Manage_Software.ViewModels
                 New_Login_Window login = new New_Login_Window();
                 LoginWindowViewModels login_VM = login.DataContext as LoginWindowViewModels;
                 login_VM.Module_Access = 3;
-                CheckListOrdersUC checkOut = new CheckListOrdersUC();
+                CheckListOrdersUC checkListOrdersUC = new CheckListOrdersUC();
                 login_VM.isWindow = false;
-                login_VM.Open_Element_Affter_Login_Success = checkOut;
+                login_VM.Open_Element_Affter_Login_Success = checkListOrdersUC;
                 login.ShowDialog();
             });
             Open_Employer_UC = new RelayCommand<object>((p) =>
@@ -172,9 +172,9 @@ namespace Billiards_Manage_Software.ViewModels
                 New_Login_Window login = new New_Login_Window();
                 LoginWindowViewModels login_VM = login.DataContext as LoginWindowViewModels;
                 login_VM.Module_Access = 3;
-                UserControlBilliards.OrderUC employerUC = new OrderUC();
+                UserControlBilliards.OrderUC orderUC = new OrderUC();
                 login_VM.isWindow = false;
-                login_VM.Open_Element_Affter_Login_Success = employerUC;
+                login_VM.Open_Element_Affter_Login_Success = orderUC;
                 login.ShowDialog();
             });
             Open_HomePage_UC = new RelayCommand<object>((p) =>

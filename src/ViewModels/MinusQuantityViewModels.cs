@@ -32,7 +32,7 @@ namespace Billiards_Manage_Software.ViewModels
 
         public ObservableCollection<Cus_Ouput_Orders> List_Output_Orders { get; set; }
 
-        private Window AddQuantityWindow { get; set; }
+        private Window Minus_Quantity_Window { get; set; }
         public MinusQuantityViewModels()
         {
             WindowLoaded = new RelayCommand<Object>((p) =>
@@ -41,7 +41,7 @@ namespace Billiards_Manage_Software.ViewModels
                 return true;
             }, (p) =>
             {
-                AddQuantityWindow = p as Window;
+                Minus_Quantity_Window = p as Window;
             });
             Minus_Product_Quantity_Button = new RelayCommand<Object>((p) =>
             {
@@ -79,7 +79,7 @@ namespace Billiards_Manage_Software.ViewModels
                     // Saved even when the product row is missing, in which case the order line is
                     // left unchanged.
                     DataProvider.Ins.Data.SaveChanges();
-                    AddQuantityWindow.Close();
+                    Minus_Quantity_Window.Close();
                 }
             });
             Minus_Product_Quantity_Ok = new RelayCommand<Object>((p) =>
@@ -111,7 +111,7 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     DataProvider.Ins.Data.SaveChanges();
 
-                    AddQuantityWindow.Close();
+                    Minus_Quantity_Window.Close();
                 }
 
             });

@@ -94,9 +94,9 @@ namespace Billiards_Manage_Software.ViewModels
                 // One save covers every selected row, after the loop has changed them all.
                 DataProvider.Ins.Data.SaveChanges();
                 (p as Window).Close();
-                DetailTableNewVersion F = new DetailTableNewVersion();
-                (F.DataContext as DetailTableNewVersionViewModel).WindowLoaded.Execute(List_Game_Orders);
-                F.ShowDialog();
+                DetailTableNewVersion detail = new DetailTableNewVersion();
+                (detail.DataContext as DetailTableNewVersionViewModel).WindowLoaded.Execute(List_Game_Orders);
+                detail.ShowDialog();
              
             });
 

@@ -113,7 +113,7 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 int Count_Minutes = 0;
                 // A null Selected_Table_Item throws here and is reported by the outer catch.
-                Table old_Table = DataProvider.Ins.Data.Tables.Where(c => c.Id == Selected_Table_Item.Id).SingleOrDefault();
+                Table New_Table = DataProvider.Ins.Data.Tables.Where(c => c.Id == Selected_Table_Item.Id).SingleOrDefault();
                 if (this.List_Game_Orders != null )
                 {
                     foreach (Game_And_Product_Orders c in this.List_Game_Orders.SelectedItems)
@@ -166,19 +166,18 @@ namespace Billiards_Manage_Software.ViewModels
                                         // The pauses space out commands on the port and block the
                                         // UI thread for about two seconds per running game.
                                         Thread.Sleep(1000);
-                                        // old_Table is the target table, so the elapsed time and
-                                        // start are sent to the new table's timer.
-                                        if (old_Table.Id <= 9)
+                                        // The elapsed time and start are sent to the new table's timer.
+                                        if (New_Table.Id <= 9)
                                         {
-                                            Serial_Port.WriteLine("*0" + old_Table.Id.ToString() + "W" + str + "#");
+                                            Serial_Port.WriteLine("*0" + New_Table.Id.ToString() + "W" + str + "#");
                                             Thread.Sleep(1000);
-                                            Serial_Port.WriteLine("*0" + old_Table.Id.ToString() + "S#");
+                                            Serial_Port.WriteLine("*0" + New_Table.Id.ToString() + "S#");
                                         }
                                         else
                                         {
-                                            Serial_Port.WriteLine("*" + old_Table.Id.ToString() + "W" + str + "#");
+                                            Serial_Port.WriteLine("*" + New_Table.Id.ToString() + "W" + str + "#");
                                             Thread.Sleep(1000);
-                                            Serial_Port.WriteLine("*" + old_Table.Id.ToString() + "S#");
+                                            Serial_Port.WriteLine("*" + New_Table.Id.ToString() + "S#");
                                         }
                                         Thread.Sleep(1);
                                     }
@@ -195,7 +194,7 @@ namespace Billiards_Manage_Software.ViewModels
                                         // Waits longer between the two commands on the on/off
                                         // port.
                                         Thread.Sleep(1500);
-                                        if (old_Table.Id <= 9)
+                                        if (New_Table.Id <= 9)
                                         {
                                             Serial_Port_On_Off.WriteLine("*0" + Selected_Table_Item.Id.ToString() + "P#");
                                         }
