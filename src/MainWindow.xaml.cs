@@ -84,7 +84,6 @@ namespace Billiards_Manage_Software
                 return;
             }
             #endregion
-            var curProcessName = Process.GetCurrentProcess().ProcessName;
             InitializeComponent();
             // ES_CONTINUOUS keeps both flags active on this thread until they are cleared, so the
             // system and display stay awake while the app runs.

@@ -56,7 +56,6 @@ namespace Billiards_Manage_Software.ViewModels
                 This_Window = p as Window;
                 ResetAllInput();
                 LoginWindow login_Window = new LoginWindow();
-                var t = login_Window.DataContext;
                 login_Window.Close();
 
                 List_User_Sales = new ObservableCollection<User>(Models.DataProvider.Ins.Data.Users.Where(c => (c.Role == 3 ||c.Role==1 || c.Role == 2)));
@@ -74,7 +73,7 @@ namespace Billiards_Manage_Software.ViewModels
                 Club_Info clubInfo = Models.DataProvider.Ins.Data.Club_Info.SingleOrDefault();
                 DateTime Current_DateTime = Convert.ToDateTime(DateTime.Now.ToShortDateString(), cultureInfo.DateTimeFormat);
                 DateTime Start_DateTime = Current_DateTime + clubInfo.Start_Time.Value.TimeOfDay;
-                DateTime End_DateTime = Convert.ToDateTime(DateTime.Now, cultureInfo.DateTimeFormat);
+                DateTime End_DateTime = DateTime.Now;
                 // Before today's opening time the shift began the day before.
                 if (Start_DateTime > End_DateTime) Start_DateTime = Start_DateTime.AddDays(-1);
 

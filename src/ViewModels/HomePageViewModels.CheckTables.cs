@@ -135,10 +135,10 @@ namespace Billiards_Manage_Software.ViewModels
 
                                                 // Cú pháp giảm giá
                                                 Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                    + (int)((double)(Item.Table_Price.Value) * Sale);
+                                                    + (int)(Item.Table_Price.Value * Sale);
 
                                                 Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                    + (int)((double)(Item.Table_Price.Value) * Sale);
+                                                    + (int)(Item.Table_Price.Value * Sale);
                                             }
                                             else
                                             {
@@ -162,10 +162,10 @@ namespace Billiards_Manage_Software.ViewModels
                                             double Priority = (100 + Math.Abs(item.Price)) / 100f;
 
                                             Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                + (int)((double)(Item.Table_Price.Value) * Priority);
+                                                + (int)(Item.Table_Price.Value * Priority);
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                + (int)((double)(Item.Table_Price.Value) * Priority);
+                                                + (int)(Item.Table_Price.Value * Priority);
                                         }
                                         else
                                         {
@@ -304,10 +304,10 @@ namespace Billiards_Manage_Software.ViewModels
 
                                                 // Cú pháp giảm giá
                                                 Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                    + (int)((double)(Item.Table_Price.Value) * Sale);
+                                                    + (int)(Item.Table_Price.Value * Sale);
 
                                                 Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                    + (int)((double)(Item.Table_Price.Value) * Sale);
+                                                    + (int)(Item.Table_Price.Value * Sale);
                                             }
                                             else
                                             {
@@ -325,10 +325,10 @@ namespace Billiards_Manage_Software.ViewModels
                                             double Priority = (100 + Math.Abs(item.Price)) / 100f;
 
                                             Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                + (int)((double)(Item.Table_Price.Value) * Priority);
+                                                + (int)(Item.Table_Price.Value * Priority);
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                + (int)((double)(Item.Table_Price.Value) * Priority);
+                                                + (int)(Item.Table_Price.Value * Priority);
                                         }
                                         else
                                         {
@@ -394,8 +394,6 @@ namespace Billiards_Manage_Software.ViewModels
                 // The displayed clock starts at the whole minutes elapsed since the game started,
                 // truncated. For example, 12.9 minutes starts at 12.
                 Counter = (int)Time_Count.TotalMinutes;
-
-                var Price_Test = Counter;
 
                 var Timer = new System.Windows.Threading.DispatcherTimer();
                 Timer.Interval = TimeSpan.FromMinutes(1);
@@ -481,10 +479,10 @@ namespace Billiards_Manage_Software.ViewModels
 
                                         // Cú pháp giảm giá
                                         Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value
-                                            + (int)((double)(Check_Price_Table.Table_Price.Value) * Sale);
+                                            + (int)(Check_Price_Table.Table_Price.Value * Sale);
 
                                         _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game
-                                            + (int)((double)(Check_Price_Table.Table_Price.Value) * Sale);
+                                            + (int)(Check_Price_Table.Table_Price.Value * Sale);
                                     }
                                     else
                                     {
@@ -504,10 +502,10 @@ namespace Billiards_Manage_Software.ViewModels
                                     double Priority = ((double)(100 + Math.Abs(item.Price))) / 100;
 
                                     Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value
-                                        + (int)((double)(Check_Price_Table.Table_Price.Value) * Priority);
+                                        + (int)(Check_Price_Table.Table_Price.Value * Priority);
 
                                     _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game
-                                        + (int)((double)(Check_Price_Table.Table_Price.Value) * Priority);
+                                        + (int)(Check_Price_Table.Table_Price.Value * Priority);
                                 }
                                 else
                                 {

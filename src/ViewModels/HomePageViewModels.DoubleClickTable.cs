@@ -81,7 +81,7 @@ namespace Billiards_Manage_Software.ViewModels
 
             DispatcherTimer _t = new DispatcherTimer();
             _t.Interval = new TimeSpan(0, 1, 0);
-            int Counter = 0, Price_Unit = Check_Price_Table.Table_Price.Value, Unit_Calculator = default(int);
+            int Counter = 0, Price_Unit = Check_Price_Table.Table_Price.Value;
             var Table_Item = List_Table_Item.FirstOrDefault(c => c.Id == _Check_Game_Order.Id_Table);
 
             _t.Tick += new EventHandler(Timer_Tick);
@@ -215,7 +215,6 @@ namespace Billiards_Manage_Software.ViewModels
         {
             DispatcherTimer _t = new DispatcherTimer();
             _t.Interval = new TimeSpan(0, 1, 0);
-            var _Check_Game_Order = Check_Table_Start;
 
             void Timer_Tick(object Tick_Sender, EventArgs Tick_Args)
             {
@@ -263,12 +262,12 @@ namespace Billiards_Manage_Software.ViewModels
                                     var Text_Item = 100 - Math.Abs(item.Price);
 
                                     var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
                                 }
                                 else
                                 {
                                     var Text_Price_Economy = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
-                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Text_Price_Economy;
 
                                 }
                             }
@@ -277,19 +276,19 @@ namespace Billiards_Manage_Software.ViewModels
                                 var Text_Item = 100 + Math.Abs(item.Price);
 
                                 var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
 
                             }
                             else
                             {
                                 var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
-                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Text_Price_Economy;
                             }
                             break;
                         }
                         else
                         {
-                            Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
+                            Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Check_Price_Table.Table_Price.Value;
                         }
                     }
                 }
@@ -299,8 +298,8 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 // Count_Minutes goes up by one per tick from its stored value and is separate from
                 // Counter, which was rebuilt from the start time.
-                _Check_Game_Order.Price_Game = Table_Item.Table_Game_Money;
-                _Check_Game_Order.Count_Minutes = _Check_Game_Order.Count_Minutes + 1;
+                Check_Table_Start.Price_Game = Table_Item.Table_Game_Money;
+                Check_Table_Start.Count_Minutes = Check_Table_Start.Count_Minutes + 1;
                 DataProvider.Ins.Data.SaveChanges();
             }
             _t.Tick += new EventHandler(Timer_Tick);

@@ -144,9 +144,8 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 Default_Background = (SolidColorBrush)(new BrushConverter().ConvertFrom(Table_Item.Cus_Background));
             }
-            DispatcherTimer blinkTimer = new DispatcherTimer();
             int Counter_Blink = 0;
-            blinkTimer = new DispatcherTimer(new TimeSpan(0, 0, 0, 0, 200)
+            DispatcherTimer blinkTimer = new DispatcherTimer(new TimeSpan(0, 0, 0, 0, 200)
                     , DispatcherPriority.Normal
                     , delegate
                     {

@@ -36,7 +36,7 @@ namespace Billiards_Manage_Software.ViewModels
                 if (duration.TotalHours <= 0)
                 {
                     duration = stopTime - startTime;
-                    prepaidhour = TimeSpan.FromMinutes(Convert.ToDouble(Math.Abs(duration.TotalMinutes))) + TimeSpan.FromMinutes(720);
+                    prepaidhour = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
                 }
 
                 if (stopTime < startTime)
@@ -160,7 +160,7 @@ namespace Billiards_Manage_Software.ViewModels
                         Table_Item.Pause_Opacity = 1;
                     }
 
-                    Table_Item.Start_Opacity = (float)0.3;
+                    Table_Item.Start_Opacity = 0.3f;
                     Table_Item.Stop_Opacity = 1;
 
                     int Current_Price = 0;
@@ -227,7 +227,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                             if (Now_Time >= startTime && Now_Time <= stopTime)
                             {
-                                Table_Item.Table_Game_Money = (int)Pricing_Time_Item.Price;
+                                Table_Item.Table_Game_Money = Pricing_Time_Item.Price;
                                 Current_Price = Pricing_Time_Item.Price;
 
                                 // Price holds the adjustment, and its sign and size choose the
@@ -459,7 +459,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 Table_Item.Pause_Opacity = 1;
                             }
 
-                            Table_Item.Start_Opacity = (float)0.3;
+                            Table_Item.Start_Opacity = 0.3f;
                             Table_Item.Stop_Opacity = 1;
 
                             // Reconnect Table
@@ -506,7 +506,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     if (duration.TotalHours <= 0)
                                     {
                                         duration = stopTime - startTime;
-                                        prepaidhour = TimeSpan.FromMinutes(Convert.ToDouble(Math.Abs(duration.TotalMinutes))) + TimeSpan.FromMinutes(720);
+                                        prepaidhour = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
                                     }
 
                                     if (stopTime < startTime)
@@ -527,7 +527,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                                     if (Now_Time >= startTime && Now_Time <= stopTime)
                                     {
-                                        Table_Item.Table_Game_Money = (int)Pricing_Time_Item.Price;
+                                        Table_Item.Table_Game_Money = Pricing_Time_Item.Price;
 
                                         if (Pricing_Time_Item.Price < 0)
                                         {
@@ -708,11 +708,11 @@ namespace Billiards_Manage_Software.ViewModels
                             if (Table_Item.Active == 1)
                             {
                                 Table_Item.Pause_Disabled = false;
-                                Table_Item.Pause_Opacity = (float)0.3;
+                                Table_Item.Pause_Opacity = 0.3f;
                             }
 
                             Table_Item.Start_Opacity = 1;
-                            Table_Item.Stop_Opacity = (float)0.3;
+                            Table_Item.Stop_Opacity = 0.3f;
 
                             try
                             {
@@ -890,11 +890,11 @@ namespace Billiards_Manage_Software.ViewModels
                         if (Table_Item.Active == 1)
                         {
                             Table_Item.Pause_Disabled = false;
-                            Table_Item.Pause_Opacity = (float)0.3;
+                            Table_Item.Pause_Opacity = 0.3f;
                         }
 
                         Table_Item.Start_Opacity = 1;
-                        Table_Item.Stop_Opacity = (float)0.3;
+                        Table_Item.Stop_Opacity = 0.3f;
 
                         try
                         {

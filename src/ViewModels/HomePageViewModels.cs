@@ -254,8 +254,7 @@ namespace Billiards_Manage_Software.ViewModels
                 ConnectRS232();
                 ConnectRS232_Timer();
                 isLoaded = true;
-                var q = new ObservableCollection<Table>();
-                q = new ObservableCollection<Table>(DataProvider.Ins.Data.Tables);
+                var q = new ObservableCollection<Table>(DataProvider.Ins.Data.Tables);
 
 
                 List_Table_Item = new ObservableCollection<Cus_Table_Home>();
@@ -272,14 +271,11 @@ namespace Billiards_Manage_Software.ViewModels
                 }
                 List_Timer = new List<DispatcherTimer>();
                 List_Timer_Table = new List<TextBlock>();
-                int i = 0;
                 var defaultcolor = (SolidColorBrush)new BrushConverter().ConvertFrom("#2F8F9D");
 
 
                 foreach (var item in q)
                 {
-                    i++;
-                    var Timer = new DispatcherTimer();
                     var Table_Item = new Cus_Table_Home();
                     Table_Item.Pause_Disabled = false;
                     Table_Item.Pause_Opacity = 0.3f;

@@ -88,7 +88,7 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        k.Output_Order_Item.Id_Customer = Convert.ToInt32(Selected_Customer_Item.Id.ToString());
+                        k.Output_Order_Item.Id_Customer = Selected_Customer_Item.Id;
                     }
                 }
                 // One save covers every selected row, after the loop has changed them all.

@@ -95,7 +95,6 @@ namespace Billiards_Manage_Software.ViewModels
            
             WindowLoaded = new RelayCommand<object>((p) => { return true; }, (p) =>
             {
-                List_Tables = new ObservableCollection<Table>();
                 // Lists every table except the current one, so an order cannot be moved onto the
                 // table it is on.
                 List_Tables = new ObservableCollection<Table>(DataProvider.Ins.Data.Tables.Where(c=>c.Id != Id_Table));

@@ -230,7 +230,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 {
                     return false;
                 }
-                Password = p.Password.ToString();
+                Password = p.Password;
                 if (Selected_Role_Item == null || String.IsNullOrEmpty(Account) ||
                    String.IsNullOrEmpty(Number_Phone) || String.IsNullOrEmpty(Address) || Start_Time == null || End_Time == null || Date_Of_Birth == null
                     || String.IsNullOrEmpty(Password) || String.IsNullOrEmpty(Real_Name))
@@ -285,7 +285,7 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 {
                     return false;
                 }
-                Password = p.Password.ToString();
+                Password = p.Password;
                 _PasswordBox = p;
                 if (Selected_Role_Item == null || String.IsNullOrEmpty(Account) ||
                     String.IsNullOrEmpty(Number_Phone) || String.IsNullOrEmpty(Address) || Start_Time == null || End_Time == null || Date_Of_Birth == null
