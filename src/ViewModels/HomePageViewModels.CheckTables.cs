@@ -26,7 +26,7 @@ namespace Billiards_Manage_Software.ViewModels
                     // order by Start_Time is the one that gets charged.
                     if (Last_Game_Order != null)
                     {
-                        var Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
+                        var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
 
                         DataProvider.Ins.Data.SaveChanges();
 
@@ -59,20 +59,20 @@ namespace Billiards_Manage_Software.ViewModels
                             Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)_Clock.TotalHours, _Clock.Minutes);
 
                             // Tinh Tien
-                            var check = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Item.Id_Table_Type).ToObservableCollection();
+                            var List_Pricing_Time = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Check_Price_Table.Id_Table_Type).ToObservableCollection();
 
-                            if (check.Count == 0)
+                            if (List_Pricing_Time.Count == 0)
                             {
                                 // Không có bảng giá
-                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Item.Table_Price.Value;
+                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
 
-                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Item.Table_Price.Value;
+                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Check_Price_Table.Table_Price.Value;
                             }
                             else
                             {
                                 // The first window that holds the current time adds its charge
                                 // to Price_Game; with none, the plain rate is added once.
-                                foreach (var item in check)
+                                foreach (var item in List_Pricing_Time)
                                 {
                                     TimeSpan StartTime = item.Start_Time.TimeOfDay;
                                     TimeSpan EndTime = item.End_Time.TimeOfDay;
@@ -135,22 +135,22 @@ namespace Billiards_Manage_Software.ViewModels
 
                                                 // Cú pháp giảm giá
                                                 Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                    + (int)(Item.Table_Price.Value * Sale);
+                                                    + (int)(Check_Price_Table.Table_Price.Value * Sale);
 
                                                 Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                    + (int)(Item.Table_Price.Value * Sale);
+                                                    + (int)(Check_Price_Table.Table_Price.Value * Sale);
                                             }
                                             else
                                             {
                                                 // A price below -100 is read as a fixed amount taken
                                                 // off the rate. For example, a rate of 1000 with a
                                                 // price of -300 adds 700.
-                                                var Price_Old = Item.Table_Price.Value - Math.Abs(item.Price);
+                                                var Adjusted_Price = Check_Price_Table.Table_Price.Value - Math.Abs(item.Price);
 
                                                 // Cú pháp giảm giá
-                                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Price_Old;
+                                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
+                                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Adjusted_Price;
                                             }
                                         }
                                         // Khuyến mại
@@ -159,35 +159,35 @@ namespace Billiards_Manage_Software.ViewModels
                                             // A price from 1 to 100 is read as a percent
                                             // surcharge. For example, a price of 20 with a rate of
                                             // 1000 gives (int)(1000 * 1.2) = 1200.
-                                            double Priority = (100 + Math.Abs(item.Price)) / 100f;
+                                            double Surcharge = (100 + Math.Abs(item.Price)) / 100f;
 
                                             Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                + (int)(Item.Table_Price.Value * Priority);
+                                                + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                + (int)(Item.Table_Price.Value * Priority);
+                                                + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
                                         }
                                         else
                                         {
                                             // A price above 100 is read as a fixed amount added to
                                             // the rate. A price of exactly 0 also lands here and
                                             // adds the plain rate.
-                                            var Price_Old = Item.Table_Price.Value + Math.Abs(item.Price);
+                                            var Adjusted_Price = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
 
-                                            Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Price_Old;
+                                            Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                            Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
+                                            Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Adjusted_Price;
                                         }
                                         break;
                                     }
-                                    else if (item == check.Last())
+                                    else if (item == List_Pricing_Time.Last())
                                     {
                                         // Outside every window the plain table rate is added.
                                         Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                            + Item.Table_Price.Value;
+                                            + Check_Price_Table.Table_Price.Value;
 
                                         Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                            + Item.Table_Price.Value;
+                                            + Check_Price_Table.Table_Price.Value;
                                     }
                                 }
                             }
@@ -221,7 +221,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                     if (Last_Game_Order != null)
                     {
-                        Table Item = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
+                        Table Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(x => x.Id == Table_Item.Id);
                         // Paused time is read once when the timer is built, so a pause recorded
                         // after this will not affect this timer's display. It is treated as a
                         // number of minutes.
@@ -248,18 +248,18 @@ namespace Billiards_Manage_Software.ViewModels
                             Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)_Clock.TotalHours, _Clock.Minutes);
 
                             // Tinh Tien
-                            var check = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Item.Id_Table_Type).ToObservableCollection();
+                            var List_Pricing_Time = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Check_Price_Table.Id_Table_Type).ToObservableCollection();
 
-                            if (check.Count == 0)
+                            if (List_Pricing_Time.Count == 0)
                             {
                                 // Không có bảng giá
-                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Item.Table_Price.Value;
+                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
 
-                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Item.Table_Price.Value;
+                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Check_Price_Table.Table_Price.Value;
                             }
                             else
                             {
-                                foreach (var item in check)
+                                foreach (var item in List_Pricing_Time)
                                 {
                                     TimeSpan StartTime = item.Start_Time.TimeOfDay;
                                     TimeSpan EndTime = item.End_Time.TimeOfDay;
@@ -304,49 +304,49 @@ namespace Billiards_Manage_Software.ViewModels
 
                                                 // Cú pháp giảm giá
                                                 Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                    + (int)(Item.Table_Price.Value * Sale);
+                                                    + (int)(Check_Price_Table.Table_Price.Value * Sale);
 
                                                 Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                    + (int)(Item.Table_Price.Value * Sale);
+                                                    + (int)(Check_Price_Table.Table_Price.Value * Sale);
                                             }
                                             else
                                             {
-                                                var Price_Old = Item.Table_Price.Value - Math.Abs(item.Price);
+                                                var Adjusted_Price = Check_Price_Table.Table_Price.Value - Math.Abs(item.Price);
 
                                                 // Cú pháp giảm giá
-                                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Price_Old;
+                                                Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
+                                                Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Adjusted_Price;
                                             }
                                         }
                                         // Khuyến mại
                                         else if (item.Price > 0 && item.Price <= 100)
                                         {
-                                            double Priority = (100 + Math.Abs(item.Price)) / 100f;
+                                            double Surcharge = (100 + Math.Abs(item.Price)) / 100f;
 
                                             Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                                + (int)(Item.Table_Price.Value * Priority);
+                                                + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
 
                                             Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                                + (int)(Item.Table_Price.Value * Priority);
+                                                + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
                                         }
                                         else
                                         {
-                                            var Price_Old = Item.Table_Price.Value + Math.Abs(item.Price);
+                                            var Adjusted_Price = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
 
-                                            Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Price_Old;
+                                            Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                            Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Price_Old;
+                                            Last_Game_Order.Price_Game = Last_Game_Order.Price_Game + Adjusted_Price;
                                         }
                                         break;
                                     }
-                                    else if (item == check.Last())
+                                    else if (item == List_Pricing_Time.Last())
                                     {
                                         Table_Item.Table_Game_Money = Last_Game_Order.Price_Game.Value
-                                            + Item.Table_Price.Value;
+                                            + Check_Price_Table.Table_Price.Value;
 
                                         Last_Game_Order.Price_Game = Last_Game_Order.Price_Game
-                                            + Item.Table_Price.Value;
+                                            + Check_Price_Table.Table_Price.Value;
                                     }
                                 }
                             }
@@ -417,9 +417,9 @@ namespace Billiards_Manage_Software.ViewModels
                     CountTimers[Table_Item.Id] = Clock(Counter);
 
                     // Tinh Tien
-                    var check = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Table_Item.Id_Table_Type).ToObservableCollection();
+                    var List_Pricing_Time = Billiards_Manage_Software.Models.DataProvider.Ins.Data.Table_Detail_Prices.Where(t => t.Id_Table == Table_Item.Id_Table_Type).ToObservableCollection();
 
-                    if (check.Count == 0)
+                    if (List_Pricing_Time.Count == 0)
                     {
                         // Không có bảng giá
                         Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Check_Price_Table.Table_Price.Value;
@@ -428,7 +428,7 @@ namespace Billiards_Manage_Software.ViewModels
                     }
                     else
                     {
-                        foreach (var item in check)
+                        foreach (var item in List_Pricing_Time)
                         {
                             TimeSpan StartTime = item.Start_Time.TimeOfDay;
                             TimeSpan EndTime = item.End_Time.TimeOfDay;
@@ -486,12 +486,12 @@ namespace Billiards_Manage_Software.ViewModels
                                     }
                                     else
                                     {
-                                        var _Price_Old = Check_Price_Table.Table_Price.Value - Math.Abs(item.Price);
+                                        var Adjusted_Price = Check_Price_Table.Table_Price.Value - Math.Abs(item.Price);
 
                                         // Cú pháp giảm giá
-                                        Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + _Price_Old;
+                                        Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                        _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game + _Price_Old;
+                                        _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game + Adjusted_Price;
                                     }
                                 }
                                 // Khuyến mại
@@ -499,25 +499,25 @@ namespace Billiards_Manage_Software.ViewModels
                                 {
                                     // For example, a price of 50 gives 1.5 times the rate,
                                     // truncated to int.
-                                    double Priority = ((double)(100 + Math.Abs(item.Price))) / 100;
+                                    double Surcharge = ((double)(100 + Math.Abs(item.Price))) / 100;
 
                                     Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value
-                                        + (int)(Check_Price_Table.Table_Price.Value * Priority);
+                                        + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
 
                                     _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game
-                                        + (int)(Check_Price_Table.Table_Price.Value * Priority);
+                                        + (int)(Check_Price_Table.Table_Price.Value * Surcharge);
                                 }
                                 else
                                 {
-                                    var _Price_Old = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
+                                    var Adjusted_Price = Check_Price_Table.Table_Price.Value + Math.Abs(item.Price);
 
-                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + _Price_Old;
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Adjusted_Price;
 
-                                    _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game + _Price_Old;
+                                    _Check_Game_Order.Price_Game = _Check_Game_Order.Price_Game + Adjusted_Price;
                                 }
                                 break;
                             }
-                            else if (item == check.Last())
+                            else if (item == List_Pricing_Time.Last())
                             {
                                 Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value
                                     + Check_Price_Table.Table_Price.Value;

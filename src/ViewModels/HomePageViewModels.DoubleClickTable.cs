@@ -30,23 +30,23 @@ namespace Billiards_Manage_Software.ViewModels
                 var Check_Order_Game = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table).Where(c => c.End_Time == null).OrderBy(c => c.Id).ToList();
                 if (Check_Order_Game.Count == 0)
                 {
-                    var Checking_Id = List_Table_Item.Where(c => c.Id == Id_Table).FirstOrDefault();
-                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Checking_Id.Id);
-                    var P = new Game_Orders
+                    var Table_Item = List_Table_Item.Where(c => c.Id == Id_Table).FirstOrDefault();
+                    var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Table_Item.Id);
+                    var New_Game_Order = new Game_Orders
                     {
-                        Id_Table = Checking_Id.Id,
-                        Price_Game = Checking_Id.Table_Game_Money,
+                        Id_Table = Table_Item.Id,
+                        Price_Game = Table_Item.Table_Game_Money,
                         Count_Minutes = 0,
                     };
-                    P.Start_Time = DateTime.Now;
-                    P.End_Time = null;
-                    P.Created_Date = DateTime.Now;
-                    DataProvider.Ins.Data.Game_Orders.Add(P);
+                    New_Game_Order.Start_Time = DateTime.Now;
+                    New_Game_Order.End_Time = null;
+                    New_Game_Order.Created_Date = DateTime.Now;
+                    DataProvider.Ins.Data.Game_Orders.Add(New_Game_Order);
                     DataProvider.Ins.Data.SaveChanges();
                     // Re-reads the active order for this table after saving so the timer gets the
                     // stored row, including the key the database assigned.
-                    var ID_Bill_GameOrders = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
-                    Timer_Table_Col(ID_Bill_GameOrders, Check_Price_Table);
+                    var Started_Game_Order = DataProvider.Ins.Data.Game_Orders.Where(c => c.Id_Table == Id_Table && c.End_Time == null).FirstOrDefault();
+                    Timer_Table_Col(Started_Game_Order, Check_Price_Table);
                 }
                 else if (Check_Order_Game.Count == 1)
                 {
@@ -59,8 +59,8 @@ namespace Billiards_Manage_Software.ViewModels
                     // resumed timer counts on from this value. Example: started 95.6 minutes ago
                     // gives 96, shown as 01:36.
                     Counter = Convert.ToInt32((DateTime.Now - Check_Table_Start.Start_Time).Value.TotalMinutes);
-                    var alone = TimeSpan.FromMinutes(Counter);
-                    Check_Time = alone.ToString(@"hh\:mm");
+                    var Play_Time = TimeSpan.FromMinutes(Counter);
+                    Check_Time = Play_Time.ToString(@"hh\:mm");
                     Check_Table_Right_Time.Table_Timer = Check_Time;
                     var Check_Price_Table = DataProvider.Ins.Data.Tables.FirstOrDefault(c => c.Id == Check_Table_Right_Time.Id);
                     var Price_Unit = Check_Table_Right_Time.Table_Price_Unit;
@@ -101,9 +101,9 @@ namespace Billiards_Manage_Software.ViewModels
                 {
                     foreach (var item in Check_Price_Detail)
                     {
-                        var Time_Ten = item.Start_Time.TimeOfDay;
-                        var Time_Eleven = item.End_Time.TimeOfDay;
-                        var Type_Time_Start_End = Time_Eleven - Time_Ten;
+                        var Start_Time = item.Start_Time.TimeOfDay;
+                        var End_Time = item.End_Time.TimeOfDay;
+                        var Type_Time_Start_End = End_Time - Start_Time;
                         var Type_Time_Start_End_Hours_Total = Type_Time_Start_End.TotalHours;
                         double Second_Day_Count_Time = 0;
                         // A window whose end is at or before its start runs past midnight.
@@ -111,7 +111,7 @@ namespace Billiards_Manage_Software.ViewModels
                         // = 1920 minutes.
                         if (Type_Time_Start_End_Hours_Total <= 0.00)
                         {
-                            var Check_Time_IsValid = Time_Eleven - Time_Ten;
+                            var Check_Time_IsValid = End_Time - Start_Time;
                             Second_Day_Count_Time = Math.Abs(Check_Time_IsValid.TotalMinutes) + 720;
 
                         }
@@ -119,11 +119,11 @@ namespace Billiards_Manage_Software.ViewModels
                         // Moves the end of a past-midnight window into the next day and then adds
                         // the same shift, so the current time shifted below can still fall between
                         // start and end.
-                        if (Time_Eleven < Time_Ten)
+                        if (End_Time < Start_Time)
                         {
 
-                            var Add_Time_Plus_Add_Day = Time_Eleven.Add(new TimeSpan(24, 0, 0));
-                            Time_Eleven = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                            var Add_Time_Plus_Add_Day = End_Time.Add(new TimeSpan(24, 0, 0));
+                            End_Time = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
                         }
                         var Check_Current_IsValid = DateTime.Now.TimeOfDay;
                         if (Check_Current_IsValid.Hours >= 0)
@@ -138,7 +138,7 @@ namespace Billiards_Manage_Software.ViewModels
 
                         // Windows are tested in turn; the first one that holds the current time
                         // sets Table_Game_Money and ends the loop.
-                        if (Check_Current_IsValid >= Time_Ten && Check_Current_IsValid <= Time_Eleven)
+                        if (Check_Current_IsValid >= Start_Time && Check_Current_IsValid <= End_Time)
                         {
 
                             if (item.Price < 0)
@@ -150,25 +150,25 @@ namespace Billiards_Manage_Software.ViewModels
                                 {
 
 
-                                    var Text_Item = 100 - Math.Abs(item.Price);
+                                    var Percent = 100 - Math.Abs(item.Price);
 
-                                    var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                    var Factor = ((double)(Percent / 100f));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Factor * Check_Price_Table.Table_Price);
                                 }
                                 else
                                 {
                                     // A Price below -100 is a flat amount taken off Table_Price.
-                                    var Text_Price_Economy = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
-                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                                    var Adjusted_Price = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
+                                    Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Adjusted_Price;
 
                                 }
                             }
                             else if (item.Price > 0 && item.Price <= 100)
                             {
-                                var Text_Item = 100 + Math.Abs(item.Price);
+                                var Percent = 100 + Math.Abs(item.Price);
 
-                                var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                var Factor = ((double)(Percent / 100f));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + (int)(Factor * Check_Price_Table.Table_Price);
 
                             }
                             else
@@ -176,8 +176,8 @@ namespace Billiards_Manage_Software.ViewModels
                                 // A Price above 100 is a flat amount added to Table_Price. A Price
                                 // of exactly 0 also reaches this branch and adds Table_Price
                                 // unchanged.
-                                var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
-                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Text_Price_Economy;
+                                var Adjusted_Price = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
+                                Table_Item.Table_Game_Money = _Check_Game_Order.Price_Game.Value + Adjusted_Price;
                             }
                             break;
                         }
@@ -219,30 +219,30 @@ namespace Billiards_Manage_Software.ViewModels
             void Timer_Tick(object Tick_Sender, EventArgs Tick_Args)
             {
                 Counter++;
-                var alone = TimeSpan.FromMinutes(Counter);
-                Table_Item.Table_Timer = alone.ToString(@"hh\:mm");
+                var Play_Time = TimeSpan.FromMinutes(Counter);
+                Table_Item.Table_Timer = Play_Time.ToString(@"hh\:mm");
                 var Check_Price_Detail = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Check_Price_Table.Id_Table_Type));
                 if (Check_Price_Detail.Count != 0)
                 {
                     foreach (var item in Check_Price_Detail)
                     {
-                        var Time_Ten = item.Start_Time.TimeOfDay;
-                        var Time_Eleven = item.End_Time.TimeOfDay;
-                        var Type_Time_Start_End = Time_Eleven - Time_Ten;
+                        var Start_Time = item.Start_Time.TimeOfDay;
+                        var End_Time = item.End_Time.TimeOfDay;
+                        var Type_Time_Start_End = End_Time - Start_Time;
                         var Type_Time_Start_End_Hours_Total = Type_Time_Start_End.TotalHours;
                         double Second_Day_Count_Time = 0;
                         if (Type_Time_Start_End_Hours_Total <= 0.00)
                         {
-                            var Check_Time_IsValid = Time_Eleven - Time_Ten;
+                            var Check_Time_IsValid = End_Time - Start_Time;
                             Second_Day_Count_Time = Math.Abs(Check_Time_IsValid.TotalMinutes) + 720;
 
                         }
 
-                        if (Time_Eleven < Time_Ten)
+                        if (End_Time < Start_Time)
                         {
 
-                            var Add_Time_Plus_Add_Day = Time_Eleven.Add(new TimeSpan(24, 0, 0));
-                            Time_Eleven = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
+                            var Add_Time_Plus_Add_Day = End_Time.Add(new TimeSpan(24, 0, 0));
+                            End_Time = Add_Time_Plus_Add_Day.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
                         }
                         var Check_Current_IsValid = DateTime.Now.TimeOfDay;
                         if (Check_Current_IsValid.Hours >= 0)
@@ -252,37 +252,37 @@ namespace Billiards_Manage_Software.ViewModels
                                 Check_Current_IsValid = Check_Current_IsValid.Add(new TimeSpan(0, Convert.ToInt32(Second_Day_Count_Time), 0));
                             }
                         }
-                        if (Check_Current_IsValid >= Time_Ten && Check_Current_IsValid <= Time_Eleven)
+                        if (Check_Current_IsValid >= Start_Time && Check_Current_IsValid <= End_Time)
                         {
                             if (item.Price < 0)
                             {
                                 if (item.Price < 0 && item.Price >= -100)
                                 {
 
-                                    var Text_Item = 100 - Math.Abs(item.Price);
+                                    var Percent = 100 - Math.Abs(item.Price);
 
-                                    var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                    var Factor = ((double)(Percent / 100f));
+                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Factor * Check_Price_Table.Table_Price);
                                 }
                                 else
                                 {
-                                    var Text_Price_Economy = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
-                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Text_Price_Economy;
+                                    var Adjusted_Price = (Check_Price_Table.Table_Price.Value - Math.Abs(item.Price));
+                                    Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Adjusted_Price;
 
                                 }
                             }
                             else if (item.Price > 0 && item.Price <= 100)
                             {
-                                var Text_Item = 100 + Math.Abs(item.Price);
+                                var Percent = 100 + Math.Abs(item.Price);
 
-                                var Text_Convert_To_Money = ((double)(Text_Item / 100f));
-                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Text_Convert_To_Money * Check_Price_Table.Table_Price);
+                                var Factor = ((double)(Percent / 100f));
+                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + (int)(Factor * Check_Price_Table.Table_Price);
 
                             }
                             else
                             {
-                                var Text_Price_Economy = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
-                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Text_Price_Economy;
+                                var Adjusted_Price = (Check_Price_Table.Table_Price.Value + Math.Abs(item.Price));
+                                Table_Item.Table_Game_Money = Check_Table_Start.Price_Game.Value + Adjusted_Price;
                             }
                             break;
                         }

@@ -54,28 +54,28 @@ namespace Billiards_Manage_Software.ViewModels
                         var dt2 = item.End_Time.TimeOfDay;
                         var Cal_Hours = dt2 - dt1;
                         double Round_Hours = Cal_Hours.TotalHours;
-                        double tempDouble = 0;
-                        // For a rule whose end is at or before its start, tempDouble is the rule's
+                        double Midnight_Offset = 0;
+                        // For a rule whose end is at or before its start, Midnight_Offset is the rule's
                         // length in minutes plus 720. For example, 22:00 to 02:00 gives 1200 + 720
                         // = 1920.
                         if (Round_Hours <= 0)
                         {
                             Cal_Hours = dt2 - dt1;
-                            tempDouble = Math.Abs(Cal_Hours.TotalMinutes) + 720;
+                            Midnight_Offset = Math.Abs(Cal_Hours.TotalMinutes) + 720;
                         }
                         if (dt2 < dt1)
                         {
                             Cal_Hours = dt2.Add(new TimeSpan(24, 0, 0));
-                            dt2 = Cal_Hours.Add(new TimeSpan(0, Convert.ToInt32(tempDouble), 0));
+                            dt2 = Cal_Hours.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                         }
                         var Cal_Time_Now = DateTime.Now.TimeOfDay;
                         if (Cal_Time_Now.Hours >= 0)
                         {
-                            // The current time is shifted by the same tempDouble as the rule's
+                            // The current time is shifted by the same Midnight_Offset as the rule's
                             // end, so both sides of the window check use the same extended scale.
                             if (Cal_Time_Now <= item.End_Time.TimeOfDay)
                             {
-                                Cal_Time_Now = Cal_Time_Now.Add(new TimeSpan(0, Convert.ToInt32(tempDouble), 0));
+                                Cal_Time_Now = Cal_Time_Now.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                             }
                         }
                         if (Cal_Time_Now >= dt1 && Cal_Time_Now <= dt2)

@@ -30,19 +30,19 @@ namespace Billiards_Manage_Software.ViewModels
             {
                 TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
                 TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
-                TimeSpan prepaidhour = new TimeSpan();
+                TimeSpan Midnight_Offset = new TimeSpan();
 
                 TimeSpan duration = stopTime - startTime;
                 if (duration.TotalHours <= 0)
                 {
                     duration = stopTime - startTime;
-                    prepaidhour = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
+                    Midnight_Offset = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
                 }
 
                 if (stopTime < startTime)
                 {
                     duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
-                    stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                    stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset.TotalMinutes), 0));
                 }
 
                 TimeSpan Now_Time = Time;
@@ -51,7 +51,7 @@ namespace Billiards_Manage_Software.ViewModels
                 {
                     if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
                     {
-                        Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                        Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset.TotalMinutes), 0));
                     }
                 }
 
@@ -167,9 +167,9 @@ namespace Billiards_Manage_Software.ViewModels
 
                     // Time-of-day pricing rules are keyed by the table's type id. The rule column
                     // is named Id_Table, but the value compared against it is the table type id.
-                    int Price_Test = Convert.ToInt32(Check_Price_Table.Id_Table_Type);
+                    int Id_Table_Type = Convert.ToInt32(Check_Price_Table.Id_Table_Type);
 
-                    ObservableCollection<Table_Detail_Prices> List_Pricing_Time = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Price_Test));
+                    ObservableCollection<Table_Detail_Prices> List_Pricing_Time = new ObservableCollection<Table_Detail_Prices>(DataProvider.Ins.Data.Table_Detail_Prices.Where(c => c.Id_Table == Id_Table_Type));
 
                     // With no rules, the game is priced at the flat table price.
                     if (List_Pricing_Time.Count == 0)
@@ -187,7 +187,7 @@ namespace Billiards_Manage_Software.ViewModels
                             TimeSpan startTime = Pricing_Time_Item.Start_Time.TimeOfDay;
                             TimeSpan stopTime = Pricing_Time_Item.End_Time.TimeOfDay;
                             // The offset is reset for each rule.
-                            double prepaidhour = 0;
+                            double Midnight_Offset = 0;
 
                             TimeSpan duration = stopTime - startTime;
 
@@ -197,7 +197,7 @@ namespace Billiards_Manage_Software.ViewModels
                             if (duration.TotalHours <= 0)
                             {
                                 duration = stopTime - startTime;
-                                prepaidhour = Math.Abs(duration.TotalMinutes) + 720;
+                                Midnight_Offset = Math.Abs(duration.TotalMinutes) + 720;
                             }
 
                             // For a midnight-crossing window the end is moved past the next
@@ -206,7 +206,7 @@ namespace Billiards_Manage_Software.ViewModels
                             if (stopTime < startTime)
                             {
                                 duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
-                                stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour), 0));
+                                stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                             }
 
                             TimeSpan Now_Time = DateTime.Now.TimeOfDay;
@@ -221,7 +221,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 // A time of 23:00 is not shifted and also matches.
                                 if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
                                 {
-                                    Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour), 0));
+                                    Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                                 }
                             }
 
@@ -294,7 +294,7 @@ namespace Billiards_Manage_Software.ViewModels
 
 
                     LoginWindowViewModels Login = new LoginWindowViewModels();
-                    Game_Orders Create_Table = new Game_Orders
+                    Game_Orders New_Game_Order = new Game_Orders
                     {
                         Id_Table = Id_Table,
                         Id_Staff = Login.Id_Sale != null ? Login.Id_Sale : Login.Id_Login,
@@ -304,7 +304,7 @@ namespace Billiards_Manage_Software.ViewModels
                         Price_Game = Current_Price,
                         Created_Date = DateTime.Now
                     };
-                    DataProvider.Ins.Data.Game_Orders.Add(Create_Table);
+                    DataProvider.Ins.Data.Game_Orders.Add(New_Game_Order);
                     DataProvider.Ins.Data.SaveChanges();
 
                     // The order is read back from the database so that the timer closure holds the
@@ -501,18 +501,18 @@ namespace Billiards_Manage_Software.ViewModels
 
                                     TimeSpan duration = stopTime - startTime;
 
-                                    TimeSpan prepaidhour = new TimeSpan();
+                                    TimeSpan Midnight_Offset = new TimeSpan();
 
                                     if (duration.TotalHours <= 0)
                                     {
                                         duration = stopTime - startTime;
-                                        prepaidhour = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
+                                        Midnight_Offset = TimeSpan.FromMinutes(Math.Abs(duration.TotalMinutes)) + TimeSpan.FromMinutes(720);
                                     }
 
                                     if (stopTime < startTime)
                                     {
                                         duration = (stopTime.Add(new TimeSpan(24, 0, 0)));
-                                        stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                                        stopTime = duration.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset.TotalMinutes), 0));
                                     }
 
                                     TimeSpan Now_Time = DateTime.Now.TimeOfDay;
@@ -521,7 +521,7 @@ namespace Billiards_Manage_Software.ViewModels
                                     {
                                         if (Now_Time <= Pricing_Time_Item.End_Time.TimeOfDay)
                                         {
-                                            Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(prepaidhour.TotalMinutes), 0));
+                                            Now_Time = Now_Time.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset.TotalMinutes), 0));
                                         }
                                     }
 
@@ -831,7 +831,7 @@ namespace Billiards_Manage_Software.ViewModels
                                                 // This value only feeds the display for a negative
                                                 // span. The "hh" format drops whole days, so only
                                                 // the hour and minute part shows.
-                                                TimeSpan Last_01mins = TimeSpan.FromDays(23);
+                                                TimeSpan Wrap_Days = TimeSpan.FromDays(23);
 
                                                 TimeSpan Countdown = (Turned_Off_Table.End_Time.Value - Turned_Off_Table.Start_Time.Value);
                                                 // Minutes round up. Example: 61.2 minutes shows as
@@ -851,7 +851,7 @@ namespace Billiards_Manage_Software.ViewModels
                                                 {
                                                     total_count_down_minutes = total_count_down_minutes + 1440;
 
-                                                    Table_Item.Table_Timer = (Yesterday - Turned_Off_Table.Start_Time.Value + Last_01mins).ToString(@"hh\:mm");
+                                                    Table_Item.Table_Timer = (Yesterday - Turned_Off_Table.Start_Time.Value + Wrap_Days).ToString(@"hh\:mm");
                                                 }
                                                 else
                                                 {
@@ -997,7 +997,7 @@ namespace Billiards_Manage_Software.ViewModels
                                             DateTime Yesterday = DateTime.Now.AddDays(-1);
                                             DateTime Start_Yesterday = Yesterday.Date;
                                             Yesterday = Start_Yesterday.Add(Turned_Off_Table.End_Time.Value.TimeOfDay);
-                                            TimeSpan Last_01mins = TimeSpan.FromDays(23);
+                                            TimeSpan Wrap_Days = TimeSpan.FromDays(23);
 
                                             TimeSpan Countdown = (Turned_Off_Table.End_Time.Value - Turned_Off_Table.Start_Time.Value);
                                             int Total_Count_Down_Minutes = (int)Math.Ceiling(Countdown.TotalMinutes);
@@ -1012,7 +1012,7 @@ namespace Billiards_Manage_Software.ViewModels
                                             {
                                                 total_count_down_minutes = total_count_down_minutes + 1440;
 
-                                                Table_Item.Table_Timer = (Yesterday - Turned_Off_Table.Start_Time.Value + Last_01mins).ToString(@"hh\:mm");
+                                                Table_Item.Table_Timer = (Yesterday - Turned_Off_Table.Start_Time.Value + Wrap_Days).ToString(@"hh\:mm");
                                             }
                                             else
                                             {

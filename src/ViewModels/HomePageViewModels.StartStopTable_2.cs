@@ -106,31 +106,31 @@ namespace Billiards_Manage_Software.ViewModels
                             TimeSpan Start_Time = item.Start_Time.TimeOfDay;
                             TimeSpan End_Time = item.End_Time.TimeOfDay;
                             check = End_Time - Start_Time;
-                            var hours_price = check.TotalHours;
+                            var Band_Hours = check.TotalHours;
 
-                            double minutes_price = 0;
+                            double Midnight_Offset = 0;
                             // A band whose end is not after its start wraps past midnight.
-                            // minutes_price becomes the absolute span plus 720. For example, 22:00
-                            // to 02:00 gives a span of -1200 minutes, so minutes_price = 1200 +
+                            // Midnight_Offset becomes the absolute span plus 720. For example, 22:00
+                            // to 02:00 gives a span of -1200 minutes, so Midnight_Offset = 1200 +
                             // 720 = 1920.
-                            if (hours_price <= 0)
+                            if (Band_Hours <= 0)
                             {
                                 check = End_Time - Start_Time;
-                                minutes_price = Math.Abs(check.TotalMinutes) + 720;
+                                Midnight_Offset = Math.Abs(check.TotalMinutes) + 720;
                             }
                             // For a wrapping band the end is pushed past 24h and then shifted
-                            // again by minutes_price. The current time is shifted by the same
+                            // again by Midnight_Offset. The current time is shifted by the same
                             // amount below, so that both sit on one extended scale.
                             if (End_Time < Start_Time)
                             {
                                 check = End_Time.Add(new TimeSpan(24, 0, 0));
 
-                                End_Time = check.Add(new TimeSpan(0, Convert.ToInt32(minutes_price), 0));
+                                End_Time = check.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                             }
                             TimeSpan now_min = DateTime.Now.TimeOfDay;
                             // Hours is never negative, so the shift applies whenever the current
                             // time-of-day is at or before the band's raw end time.
-                            if (now_min.Hours >= 0 && now_min <= item.End_Time.TimeOfDay) now_min = now_min.Add(new TimeSpan(0, Convert.ToInt32(minutes_price), 0));
+                            if (now_min.Hours >= 0 && now_min <= item.End_Time.TimeOfDay) now_min = now_min.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                             if (now_min >= Start_Time && now_min <= End_Time)
                             {
                                 Table_Item.Table_Game_Money = item.Price;
@@ -411,22 +411,22 @@ namespace Billiards_Manage_Software.ViewModels
                                 TimeSpan Start_Time = item.Start_Time.TimeOfDay;
                                 TimeSpan End_Time = item.End_Time.TimeOfDay;
                                 check = End_Time - Start_Time;
-                                var hours_price = check.TotalHours;
+                                var Band_Hours = check.TotalHours;
 
-                                double minutes_price = 0;
-                                if (hours_price <= 0)
+                                double Midnight_Offset = 0;
+                                if (Band_Hours <= 0)
                                 {
                                     check = End_Time - Start_Time;
-                                    minutes_price = Math.Abs(check.TotalMinutes) + 720;
+                                    Midnight_Offset = Math.Abs(check.TotalMinutes) + 720;
                                 }
                                 if (End_Time < Start_Time)
                                 {
                                     check = End_Time.Add(new TimeSpan(24, 0, 0));
 
-                                    End_Time = check.Add(new TimeSpan(0, Convert.ToInt32(minutes_price), 0));
+                                    End_Time = check.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                                 }
                                 TimeSpan now_min = DateTime.Now.TimeOfDay;
-                                if (now_min.Hours >= 0 && now_min <= item.End_Time.TimeOfDay) now_min = now_min.Add(new TimeSpan(0, Convert.ToInt32(minutes_price), 0));
+                                if (now_min.Hours >= 0 && now_min <= item.End_Time.TimeOfDay) now_min = now_min.Add(new TimeSpan(0, Convert.ToInt32(Midnight_Offset), 0));
                                 if (now_min >= Start_Time && now_min <= End_Time)
                                 {
                                     Table_Item.Table_Game_Money = item.Price;
@@ -674,8 +674,8 @@ namespace Billiards_Manage_Software.ViewModels
                                         // the end on the previous day and adds 23 days before
                                         // formatting. Because "hh" drops whole days, the added
                                         // days do not change the hours and minutes shown.
-                                        var _12h = DateTime.Now.AddDays(-1).Date.Add(Obj_Last_Income.End_Time.Value.TimeOfDay);
-                                        TimeSpan ts_12h = TimeSpan.FromDays(23);
+                                        var Yesterday = DateTime.Now.AddDays(-1).Date.Add(Obj_Last_Income.End_Time.Value.TimeOfDay);
+                                        TimeSpan Wrap_Days = TimeSpan.FromDays(23);
                                         var Calc_ts = Obj_Last_Income.End_Time.Value - Obj_Last_Income.Start_Time.Value;
                                         int check1 = (int)Math.Ceiling(Calc_ts.TotalMinutes);
                                         Table_Item.Table_Timer = TimeSpan.FromMinutes(check1).ToString(@"hh\:mm");
@@ -688,7 +688,7 @@ namespace Billiards_Manage_Software.ViewModels
                                         if (Calc_gio_int < 0)
                                         {
                                             Calc_gio_int = Calc_gio_int + 1440;
-                                            Table_Item.Table_Timer = (_12h - Obj_Last_Income.Start_Time.Value).Add(ts_12h).ToString(@"hh\:mm");
+                                            Table_Item.Table_Timer = (Yesterday - Obj_Last_Income.Start_Time.Value).Add(Wrap_Days).ToString(@"hh\:mm");
                                         }
                                         else
                                         {

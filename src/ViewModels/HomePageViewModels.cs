@@ -254,7 +254,7 @@ namespace Billiards_Manage_Software.ViewModels
                 ConnectRS232();
                 ConnectRS232_Timer();
                 isLoaded = true;
-                var q = new ObservableCollection<Table>(DataProvider.Ins.Data.Tables);
+                var List_Tables = new ObservableCollection<Table>(DataProvider.Ins.Data.Tables);
 
 
                 List_Table_Item = new ObservableCollection<Cus_Table_Home>();
@@ -274,7 +274,7 @@ namespace Billiards_Manage_Software.ViewModels
                 var defaultcolor = (SolidColorBrush)new BrushConverter().ConvertFrom("#2F8F9D");
 
 
-                foreach (var item in q)
+                foreach (var item in List_Tables)
                 {
                     var Table_Item = new Cus_Table_Home();
                     Table_Item.Pause_Disabled = false;
@@ -352,14 +352,14 @@ namespace Billiards_Manage_Software.ViewModels
                                     }
                                     else if (Counter_class.Counter >= 1)
                                     {
-                                        var test = TimeSpan.FromMinutes((DateTime.Now - Last_Game_Order.Start_Time.Value).TotalMinutes - Counter_class.Total_Time_Paused);
-                                        Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)test.TotalHours, test.Minutes);
+                                        var Play_Time = TimeSpan.FromMinutes((DateTime.Now - Last_Game_Order.Start_Time.Value).TotalMinutes - Counter_class.Total_Time_Paused);
+                                        Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Play_Time.TotalHours, Play_Time.Minutes);
                                     }
                                     else if (Counter_class.Counter < 0)
                                     {
-                                        var Temp_Time = TimeSpan.FromDays(23);
+                                        var Wrap_Days = TimeSpan.FromDays(23);
                                         var Temp_Time_Paused = TimeSpan.FromMinutes(-Counter_class.Total_Time_Paused);
-                                        Table_Item.Table_Timer = ((DateTime.Now - Last_Game_Order.Start_Time.Value).Add(Temp_Time_Paused).Add(Temp_Time)).ToString("hh\\:mm");
+                                        Table_Item.Table_Timer = ((DateTime.Now - Last_Game_Order.Start_Time.Value).Add(Temp_Time_Paused).Add(Wrap_Days)).ToString("hh\\:mm");
                                     }
                                     if (Counter_class.Counter < 1 && Counter_class.Counter >= 0)
                                     {
@@ -413,13 +413,13 @@ namespace Billiards_Manage_Software.ViewModels
                                     }
                                     else if (Counter_class.Counter >= 1)
                                     {
-                                        var test = TimeSpan.FromMinutes((DateTime.Now - Last_Game_Order.Start_Time.Value).TotalMinutes);
-                                        Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)test.TotalHours, test.Minutes);
+                                        var Play_Time = TimeSpan.FromMinutes((DateTime.Now - Last_Game_Order.Start_Time.Value).TotalMinutes);
+                                        Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Play_Time.TotalHours, Play_Time.Minutes);
                                     }
                                     else if (Counter_class.Counter < 0)
                                     {
-                                        var Temp_Time = TimeSpan.FromDays(23);
-                                        Table_Item.Table_Timer = ((DateTime.Now - Last_Game_Order.Start_Time.Value).Add(Temp_Time)).ToString("hh\\:mm");
+                                        var Wrap_Days = TimeSpan.FromDays(23);
+                                        Table_Item.Table_Timer = ((DateTime.Now - Last_Game_Order.Start_Time.Value).Add(Wrap_Days)).ToString("hh\\:mm");
                                     }
                                     if (Counter_class.Counter < 1 && Counter_class.Counter >= 0)
                                     {
@@ -461,8 +461,8 @@ namespace Billiards_Manage_Software.ViewModels
                                 Table_Item.Stop_Opacity = 0.3f;
                                 Table_Item.Pause_Opacity = 0.3f;
                                
-                                var SuperCurrentDate = DateTime.Now.AddMonths(0).AddDays(-1).Date;
-                                SuperCurrentDate = SuperCurrentDate.Add(Last_Game_Order.End_Time.Value.TimeOfDay);
+                                var Yesterday = DateTime.Now.AddMonths(0).AddDays(-1).Date;
+                                Yesterday = Yesterday.Add(Last_Game_Order.End_Time.Value.TimeOfDay);
 
                                 var last_event = DataProvider.Ins.Data.Event_Register.Where(c => c.Id_Customer == Last_Game_Order.Id).SingleOrDefault();
                                 int Time_Paused = 0;
@@ -472,7 +472,7 @@ namespace Billiards_Manage_Software.ViewModels
                                 }
                                 
                                 var Time_Paused_Convert = TimeSpan.FromMinutes(-Time_Paused);
-                                var Temp_Time = TimeSpan.FromDays(23);
+                                var Wrap_Days = TimeSpan.FromDays(23);
 
                                  int count_minutes = (int)Math.Ceiling((Last_Game_Order.End_Time.Value - Last_Game_Order.Start_Time.Value).TotalMinutes)-Time_Paused-2;
                                 Table_Item.Table_Timer = TimeSpan.FromMinutes(count_minutes).ToString("hh\\:mm");
@@ -481,12 +481,12 @@ namespace Billiards_Manage_Software.ViewModels
                                 if(count < 0)
                                 {
                                     count = count + 1440;
-                                    Table_Item.Table_Timer = ((SuperCurrentDate-Last_Game_Order.Start_Time.Value).Add(Time_Paused_Convert).Add(Temp_Time)).ToString("hh\\:mm");
+                                    Table_Item.Table_Timer = ((Yesterday-Last_Game_Order.Start_Time.Value).Add(Time_Paused_Convert).Add(Wrap_Days)).ToString("hh\\:mm");
                                 }
                                 else
                                 {
-                                    var test = TimeSpan.FromMinutes(((Math.Ceiling((Last_Game_Order.End_Time.Value - Last_Game_Order.Start_Time.Value).TotalMinutes - Time_Paused - 2))));
-                                    Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)test.TotalHours, test.Minutes);
+                                    var Play_Time = TimeSpan.FromMinutes(((Math.Ceiling((Last_Game_Order.End_Time.Value - Last_Game_Order.Start_Time.Value).TotalMinutes - Time_Paused - 2))));
+                                    Table_Item.Table_Timer = string.Format("{0:00}:{1:00}", (int)Play_Time.TotalHours, Play_Time.Minutes);
                                 }
                                 Table_Item.Table_Game_Money = (int)Last_Game_Order.Price_Game;
                                 Table_Item.Text_Foreground = Ended_Foreground;
