@@ -156,10 +156,10 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 return true;
             }, (p) =>
             {
-                User_Check_Errors Type = DataProvider.Ins.Data.User_Check_Errors.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
-                if (Type != null)
+                User_Check_Errors Check_Error = DataProvider.Ins.Data.User_Check_Errors.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
+                if (Check_Error != null)
                 {
-                    DataProvider.Ins.Data.User_Check_Errors.Remove(Type);
+                    DataProvider.Ins.Data.User_Check_Errors.Remove(Check_Error);
                     DataProvider.Ins.Data.SaveChanges();
 
                     List_Users_Check_Errors.Remove(Selected_Item);

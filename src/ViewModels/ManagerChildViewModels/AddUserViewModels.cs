@@ -58,9 +58,9 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                     {
                         Salary = Selected_User_Item.Salary;
                     }
-                    var s = Convert.ToDateTime(DateTime.Now.ToShortDateString(), Current_Culture.DateTimeFormat);
-                    Start_Time = s + Selected_User_Item.Start_Time.Value.TimeOfDay;
-                    End_Time = s + Selected_User_Item.End_Time.Value.TimeOfDay;
+                    var date = Convert.ToDateTime(DateTime.Now.ToShortDateString(), Current_Culture.DateTimeFormat);
+                    Start_Time = date + Selected_User_Item.Start_Time.Value.TimeOfDay;
+                    End_Time = date + Selected_User_Item.End_Time.Value.TimeOfDay;
 
                     if (Selected_User_Item.Non_Working_Day != null)
                     {
@@ -240,8 +240,8 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
 
 
 
-                var displayableUser = DataProvider.Ins.Data.Users.Where(c => c.Account == Account).SingleOrDefault();
-                if (displayableUser != null)
+                var sameAccount = DataProvider.Ins.Data.Users.Where(c => c.Account == Account).SingleOrDefault();
+                if (sameAccount != null)
                 {
                     return false;
                 }

@@ -171,9 +171,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                     dialog.Filter = "All Image Files | *.*";
                     var outPutResult = dialog.ShowDialog();
 
-                    DateTime startController = new DateTime(1970, 1, 1);
+                    DateTime epoch = new DateTime(1970, 1, 1);
                     DateTime datePesent = DateTime.Now;
-                    double timeAfter = datePesent.Subtract(startController).TotalSeconds;
+                    double timeAfter = datePesent.Subtract(epoch).TotalSeconds;
                     // The seconds are rounded to a whole number so that no fraction appears in the
                     // file name. The value stays a double, though.
                     timeAfter = Convert.ToInt32(timeAfter);
@@ -219,8 +219,8 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                             DataProvider.Ins.Data.Product_Categorys.Remove(itemDelete);
                             DataProvider.Ins.Data.SaveChanges();
 
-                            var table = List_Product_Category.Where(c => c.Id == Id_Product).SingleOrDefault();
-                            List_Product_Category.Remove(table);
+                            var row = List_Product_Category.Where(c => c.Id == Id_Product).SingleOrDefault();
+                            List_Product_Category.Remove(row);
 
                         }
                     }
@@ -247,10 +247,10 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
 
 
                     int Id_Product = Convert.ToInt32((p as CheckBox).Tag.ToString());
-                    var categorys = DataProvider.Ins.Data.Product_Categorys.Where(c => c.Id == Id_Product).SingleOrDefault();
+                    var product = DataProvider.Ins.Data.Product_Categorys.Where(c => c.Id == Id_Product).SingleOrDefault();
                     // This throws a null reference if the Id no longer exists. The outer catch
                     // reports it.
-                    categorys.Active = Active;
+                    product.Active = Active;
                     try
                     {
                         DataProvider.Ins.Data.SaveChanges();
@@ -306,9 +306,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                 }
 
                 // This runs a database query on each can-execute evaluation.
-                var displayList = DataProvider.Ins.Data.Product_Categorys.Where   (
+                var sameNames = DataProvider.Ins.Data.Product_Categorys.Where   (
                     c => c.Kr_Product_Name == this.Kr_Product_Name && c.Vn_Product_Name == this.Vn_Product_Name);
-                if (displayList.Count() > 0)
+                if (sameNames.Count() > 0)
                 {
                     return false;
                 }
@@ -321,7 +321,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                 {
                    
                     // A new product is stored active or not as the Active checkbox shows.
-                    var purchaseType = new Product_Categorys()
+                    var product = new Product_Categorys()
                     {
                         Vn_Product_Name = Vn_Product_Name,
                         Kr_Product_Name = this.Kr_Product_Name,
@@ -335,8 +335,8 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         Created_Date = DateTime.Now
                     };
 
-                    DataProvider.Ins.Data.Product_Categorys.Add(purchaseType);
-                    // SaveChanges fills in purchaseType.Id, which the display row below reuses.
+                    DataProvider.Ins.Data.Product_Categorys.Add(product);
+                    // SaveChanges fills in product.Id, which the display row below reuses.
                     // For that reason the row must be built after the save.
                     DataProvider.Ins.Data.SaveChanges();
 
@@ -351,9 +351,9 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
 
 
                     // The display row takes the category's Vn name, as the rows built on load do.
-                    var purchaseTypeUpdate = new Cus_Product_Category()
+                    var row = new Cus_Product_Category()
                     {
-                        Id = purchaseType.Id,
+                        Id = product.Id,
                         Vn_Product_Name = Vn_Product_Name,
                         Kr_Product_Name = this.Kr_Product_Name,
                         Price_Input = this.Price_Input,
@@ -365,7 +365,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         Active = (byte)(this.Active ? 1 : 0),
                         Created_Date = DateTime.Now
                     };
-                    this.List_Product_Category.Add(purchaseTypeUpdate);
+                    this.List_Product_Category.Add(row);
 
 
 
@@ -415,48 +415,48 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                 try
                 {
                     // The Active checkbox is stored as a byte: true becomes 1, false becomes 0.
-                    int activePep = Active == true ? 1 : 0;
-                    var purchaseType = DataProvider.Ins.Data.Product_Categorys.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
+                    int activeValue = Active == true ? 1 : 0;
+                    var product = DataProvider.Ins.Data.Product_Categorys.Where(c => c.Id == Selected_Item.Id).SingleOrDefault();
 
-                    purchaseType.Vn_Product_Name = this.Vn_Product_Name;
-                    purchaseType.Kr_Product_Name = this.Kr_Product_Name;
-                    purchaseType.Price_Input = this.Price_Input;
-                    purchaseType.Price_Ouput = this.Price_Output;
-                    purchaseType.Quantity = this.Quantity;
-                    purchaseType.Product_Image = this.Product_Image;
+                    product.Vn_Product_Name = this.Vn_Product_Name;
+                    product.Kr_Product_Name = this.Kr_Product_Name;
+                    product.Price_Input = this.Price_Input;
+                    product.Price_Ouput = this.Price_Output;
+                    product.Quantity = this.Quantity;
+                    product.Product_Image = this.Product_Image;
                     // When no category is selected, the null access lands in the catch and
                     // Category_Id is set to 0.
                     try
                     {
-                        purchaseType.Category_Id = this.Selected_Category_Item.Id;
+                        product.Category_Id = this.Selected_Category_Item.Id;
                     }
                     catch
                     {
-                        purchaseType.Category_Id = 0;
+                        product.Category_Id = 0;
                     }
-                    purchaseType.Unit_Product = this.Selected_Unit_Item.Unit_Name;
-                    purchaseType.Active = (byte)activePep;
+                    product.Unit_Product = this.Selected_Unit_Item.Unit_Name;
+                    product.Active = (byte)activeValue;
                     DataProvider.Ins.Data.SaveChanges();
 
                     // Selected_Item is the same object that sits in List_Product_Category, so
                     // changing it in place updates the shown row without rebuilding the list.
-                    var purchaseTypeUpdate = Selected_Item;
-                    purchaseTypeUpdate.Vn_Product_Name = this.Vn_Product_Name;
-                    purchaseTypeUpdate.Kr_Product_Name = this.Kr_Product_Name;
-                    purchaseTypeUpdate.Price_Input = this.Price_Input;
-                    purchaseTypeUpdate.Price_Ouput = this.Price_Output;
-                    purchaseTypeUpdate.Quantity = this.Quantity;
+                    var row = Selected_Item;
+                    row.Vn_Product_Name = this.Vn_Product_Name;
+                    row.Kr_Product_Name = this.Kr_Product_Name;
+                    row.Price_Input = this.Price_Input;
+                    row.Price_Ouput = this.Price_Output;
+                    row.Quantity = this.Quantity;
                     if (string.IsNullOrEmpty(this.Product_Image))
                     {
-                        purchaseTypeUpdate.Product_Image = null;
+                        row.Product_Image = null;
                     }
                     else
                     {
-                        purchaseTypeUpdate.Product_Image = LoadImage.LoadImageSource(this.Product_Image).ToString();
+                        row.Product_Image = LoadImage.LoadImageSource(this.Product_Image).ToString();
                     }
 
-                    purchaseTypeUpdate.Unit_Product = this.Selected_Unit_Item.Unit_Name;
-                    purchaseTypeUpdate.Active = (byte)activePep;
+                    row.Unit_Product = this.Selected_Unit_Item.Unit_Name;
+                    row.Active = (byte)activeValue;
                     // Clearing the selection first means the resets below are not overwritten by
                     // the setter refilling the fields.
                     Selected_Item = null;
@@ -500,7 +500,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         List_Product_Category = new ObservableCollection<Cus_Product_Category>();
                         foreach (var item in categoryList)
                         {
-                            var purchaseTypeUpdate = new Cus_Product_Category()
+                            var row = new Cus_Product_Category()
                             {
                                 Id = item.Id,
                                 Kr_Product_Name = item.Kr_Product_Name,
@@ -514,13 +514,13 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                             };
                             if (!string.IsNullOrEmpty(item.Product_Image))
                             {
-                                purchaseTypeUpdate.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
+                                row.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
                             }
                             else
                             {
-                                purchaseTypeUpdate.Product_Image = null;
+                                row.Product_Image = null;
                             }
-                            List_Product_Category.Add(purchaseTypeUpdate);
+                            List_Product_Category.Add(row);
 
                         }
                         // Returning false keeps the command disabled while the box is blank. The
@@ -550,7 +550,7 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                     List_Product_Category = new ObservableCollection<Cus_Product_Category>();
                     foreach (var item in categoryList)
                     {
-                        var purchaseTypeUpdate = new Cus_Product_Category()
+                        var row = new Cus_Product_Category()
                         {
                             Id = item.Id,
                             Kr_Product_Name = item.Kr_Product_Name,
@@ -564,13 +564,13 @@ namespace Billiards_Manage_Software.ViewModels.MenuChildViewModels
                         };
                         if (!string.IsNullOrEmpty(item.Product_Image))
                         {
-                            purchaseTypeUpdate.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
+                            row.Product_Image = LoadImage.LoadImageSource(item.Product_Image).ToString();
                         }
                         else
                         {
-                            purchaseTypeUpdate.Product_Image = null;
+                            row.Product_Image = null;
                         }
-                        List_Product_Category.Add(purchaseTypeUpdate);
+                        List_Product_Category.Add(row);
 
                     }
 

@@ -232,10 +232,10 @@ namespace Billiards_Manage_Software.ViewModels.ProductChildViewModels
                 // id come from the sale fields when a sale id is set, and from the login fields
                 // otherwise.
                 LoginWindow login = new LoginWindow();
-                LoginWindowViewModels viewmd = login.DataContext as LoginWindowViewModels;
+                LoginWindowViewModels login_VM = login.DataContext as LoginWindowViewModels;
                 login.Close();
-                string Staff_Name = viewmd.Id_Sale != null ? viewmd.Name_Sale : viewmd.Name_Login;
-                int? Staff_Id = viewmd.Id_Sale != null ? viewmd.Id_Sale : viewmd.Id_Login;
+                string Staff_Name = login_VM.Id_Sale != null ? login_VM.Name_Sale : login_VM.Name_Login;
+                int? Staff_Id = login_VM.Id_Sale != null ? login_VM.Id_Sale : login_VM.Id_Login;
                 // Matches the typed name against either the Korean or the Vietnamese product name.
                 // SingleOrDefault throws if more than one product matches, and returns null when
                 // none does. A null product still lets the receipt save with no product id.

@@ -348,10 +348,10 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
             {
                 // With no background chosen the colour is saved as null, which later shows as the
                 // default.
-                string Table_Background = null;
+                string Background_Code = null;
                 if (Selected_Table_Background_Item!=null)
                 {
-                    Table_Background = Selected_Table_Background_Item.Background_Code;
+                    Background_Code = Selected_Table_Background_Item.Background_Code;
                 }
                 var tmp = new Table
                 {
@@ -361,7 +361,7 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                     Table_Price = Table_Price,
                     Mobile_Mac = Mobile_Mac,
                     Table_Mac = Table_Mac,
-                    Background_Color= Table_Background
+                    Background_Color= Background_Code
                 };
                 // The checkbox value is stored as 1 or 0.
                 if (Active)
@@ -402,10 +402,10 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 return true;
             }, (p) =>
             {
-                string Table_Background = null;
+                string Background_Code = null;
                 if (Selected_Table_Background_Item != null)
                 {
-                    Table_Background = Selected_Table_Background_Item.Background_Code;
+                    Background_Code = Selected_Table_Background_Item.Background_Code;
                 }
                 var tmp = DataProvider.Ins.Data.Tables.Where(c => c.Id == Selected_Table_Item.Table_Item.Id).SingleOrDefault();
                 tmp.Vn_Table_Name = Vn_Table_Name;
@@ -422,7 +422,7 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                 {
                     tmp.Active = 0;
                 }
-                tmp.Background_Color = Table_Background;
+                tmp.Background_Color = Background_Code;
                 // The row's type names are updated by hand because Cus_Table holds copies of them.
                 Selected_Table_Item.Kr_Table_Type_Name = Selected_Table_Type_Item.Kr_Table_Name;
                 Selected_Table_Item.Vn_Table_Type_Name = Selected_Table_Type_Item.Vn_Table_Name;
