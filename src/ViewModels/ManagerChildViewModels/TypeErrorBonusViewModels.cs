@@ -96,25 +96,25 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                 int bonuscnt = 0;
                 foreach (Error_Users item in listError)
                 {
-                    var itemCustomer = new Cus_Error_Bonus();
+                    var row = new Cus_Error_Bonus();
                     // Any stored Type other than 1 is shown and counted as a bonus.
                     if (item.Type == 1)
                     {
                         errorcnt++;
-                        itemCustomer.Stt = "1-" + errorcnt.ToString();
-                        itemCustomer.Error_User = item;
-                        itemCustomer.Color = System.Windows.Media.Colors.Red;
-                        itemCustomer.Type = 1;
+                        row.Stt = "1-" + errorcnt.ToString();
+                        row.Error_User = item;
+                        row.Color = System.Windows.Media.Colors.Red;
+                        row.Type = 1;
                     }
                     else
                     {
                         bonuscnt++;
-                        itemCustomer.Stt = "2-" + bonuscnt.ToString();
-                        itemCustomer.Error_User = item;
-                        itemCustomer.Color = System.Windows.Media.Colors.Green;
-                        itemCustomer.Type = 2;
+                        row.Stt = "2-" + bonuscnt.ToString();
+                        row.Error_User = item;
+                        row.Color = System.Windows.Media.Colors.Green;
+                        row.Type = 2;
                     }
-                    List_Cust_Error_Bonus.Add(itemCustomer);
+                    List_Cust_Error_Bonus.Add(row);
                 }
             });
 
@@ -127,9 +127,9 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
 
                 // Names must be unique. SingleOrDefault throws if the table already holds
                 // duplicate names.
-                var acc = DataProvider.Ins.Data.Error_Users.Where(c => c.Error_Name == Error_Name).SingleOrDefault();
+                var sameName = DataProvider.Ins.Data.Error_Users.Where(c => c.Error_Name == Error_Name).SingleOrDefault();
 
-                if (acc != null)
+                if (sameName != null)
                     return false;
 
                 return true;
@@ -159,9 +159,9 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
                     return false;
 
                 // Excludes the entry being edited so it may keep its own name.
-                var acc = DataProvider.Ins.Data.Error_Users.Where(c => c.Error_Name == Error_Name && c.Id != Selected_Error_Item.Error_User.Id).SingleOrDefault();
+                var sameName = DataProvider.Ins.Data.Error_Users.Where(c => c.Error_Name == Error_Name && c.Id != Selected_Error_Item.Error_User.Id).SingleOrDefault();
 
-                if (acc != null)
+                if (sameName != null)
                     return false;
 
                 return true;
@@ -202,10 +202,6 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
             });
         }
 
-        /// <summary>
-        /// Clears Selected_Error_Item last, after the fields, because setting it to null does not
-        /// refill them.
-        /// </summary>
         // The list row for a stored entry: Stt continues its type's numbers after the highest
         // listed, e.g. with "1-1" and "1-3" listed a new penalty gets "1-4". Color follows the
         // type, as on load.
@@ -220,6 +216,10 @@ namespace Billiards_Manage_Software.ViewModels.ManagerChildViewModels
             };
         }
 
+        /// <summary>
+        /// Clears Selected_Error_Item last, after the fields, because setting it to null does not
+        /// refill them.
+        /// </summary>
         public void ResetAllInput()
         {
             Error_Name = null;
