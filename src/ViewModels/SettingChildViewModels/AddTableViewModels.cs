@@ -173,7 +173,7 @@ namespace Billiards_Manage_Software.ViewModels.SettingChildViewModels
                     }
                     // A missing colour or the default code shows the default background; any other
                     // stored colour is shown as the waiting background.
-                    if (Selected_Table_Item.Table_Item.Background_Color == "#2F8F9D" || string.IsNullOrEmpty(Selected_Table_Item.Table_Item.Background_Color))
+                    if (Selected_Table_Item.Table_Item.Background_Color == Default_Background.Background_Code || string.IsNullOrEmpty(Selected_Table_Item.Table_Item.Background_Color))
                     {
                         Selected_Table_Background_Item = Default_Background;
                     }
