@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Media.Imaging;
 
-namespace Billiards_Manage_Software
+namespace Billiards_Manage_Software.Helpers
 {
     public static class LoadImage
     {

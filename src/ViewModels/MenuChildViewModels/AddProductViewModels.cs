@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Data.Entity;
+using Billiards_Manage_Software.Helpers;
 using Billiards_Manage_Software.Models;
 using System.IO;
 using System.Collections.Generic;
